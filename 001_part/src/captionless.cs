@@ -1,0 +1,87 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Windows.Forms;
+using System.Drawing;
+
+class Module
+    {
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint _WinMainCRTStartup();
+
+    public static unsafe int WinMain(uint i0, uint i1, sbyte *i2, int i3)
+        {
+        Application.Run(new CaptionlessForm());
+
+        return 0;
+        }
+    }
+
+class CaptionlessForm : Form
+    {
+    private const int WM_NCHITTEST = 0x84;
+    private static readonly IntPtr HTCAPTION = new IntPtr(2);
+
+    /// <summary>
+    /// Every hit test answers HTCAPTION, so Windows treats the whole window as its caption and a
+    /// click anywhere starts a drag. All other messages must still reach base.WndProc.
+    /// </summary>
+    protected override void WndProc(ref Message m)
+        {
+        if (m.Msg == WM_NCHITTEST)
+            m.Result = HTCAPTION;
+        else
+            base.WndProc(ref m);
+        }
+
+    protected override void OnPaint(PaintEventArgs args)
+        {
+        // Create string to draw.
+        String DrawString = "Click on Window to drag";
+
+        // Create font and brush.
+        Font drawFont = new Font("Arial", 12);
+        SolidBrush drawBrush = new SolidBrush(Color.Black);
+
+        var g = args.Graphics;
+
+        // Measure string.
+        SizeF strSize = g.MeasureString(DrawString, drawFont);
+        SizeF size = strSize;
+
+        // Draw string.
+        var r = ClientRectangle;
+        RectangleF rf = r;
+        RectangleF rLocation = rf;
+        // Half the spare width goes on each side, which centres the line horizontally.
+        rLocation.X += (rLocation.Width - size.Width) / 2;
+        // Placing the top one text height above the middle ends the first line at the centre. With
+        // a client height of 200 and a text height of 18, Y is 82.
+        rLocation.Y += rLocation.Height/2 - size.Height;
+        rLocation.Size = size;
+
+        g.DrawString(DrawString, drawFont, drawBrush, rLocation);
+
+        DrawString = "Press Alt-F4 to close";
+
+        // Measure string.
+        strSize = g.MeasureString(DrawString, drawFont);
+        size = strSize;
+
+        // Draw string.
+        r = ClientRectangle;
+        rf = r;
+        rLocation = rf;
+        rLocation.X += (rLocation.Width - size.Width) / 2;
+        // Placing the top one height below the middle leaves a gap of one line under the first
+        // line. With the same numbers, Y is 118.
+        rLocation.Y += rLocation.Height/2 + size.Height;
+        rLocation.Size = size;
+
+        g.DrawString(DrawString, drawFont, drawBrush, rLocation);
+
+        drawFont.Dispose();
+        }
+    }

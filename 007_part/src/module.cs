@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+internal class Module
+{
+    [STAThread]
+    static unsafe int Main()
+    {
+        // Main passes zeros and a null pointer, and WinMain ignores all four arguments.
+        return WinMain(0, 0, null, 0);
+    }
+
+    [STAThread]
+    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003) 
+    {
+        // Run blocks until the DragSource window closes, then WinMain returns 0.
+        Application.Run(new DragSource());
+        return 0;
+    }
+}

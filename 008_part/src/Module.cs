@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+
+class Module 
+{
+    [MethodImpl (MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig) ]
+    [SuppressUnmanagedCodeSecurity]public static extern UInt32 _WinMainCRTStartup ();  
+    public static unsafe Int32 WinMain (UInt32 __unnamed000, UInt32 __unnamed001, SByte* __unnamed002, Int32 __unnamed003) 
+    {
+        // Runs the message loop until the form closes; the process exit code is then 0.
+        Application.Run (new OffForm ());
+        return 0;
+    }
+}

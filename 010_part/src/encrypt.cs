@@ -1,0 +1,57 @@
+public class SimpleEncryption
+{
+    public static byte[] Encode(string strClear, string strKey)
+    {
+        int i, key_index;
+        byte[] bData = null;
+
+        byte[] tmp_arr = new byte[strClear.Length];
+        tmp_arr.Initialize();
+        bData = tmp_arr;
+
+        key_index = 0;
+
+        for (i = 0; i < strClear.Length; i++)
+        {
+            bData[i] = (byte)Module.Encrypt((sbyte)strClear[i], (sbyte)strKey[key_index]);
+            key_index++;
+            if (key_index == strKey.Length) key_index = 0; // wrap at end of key
+        }
+
+        return bData;
+    }
+
+    public static string Decode(byte[] bData, string strKey)
+    {
+        int key_index;
+        int i;
+        System.Text.StringBuilder strBuilder = null;
+
+        strBuilder = new System.Text.StringBuilder(bData.Length);
+
+        key_index = 0;
+        for (i = 0; i < bData.Length; i++)
+        {
+            strBuilder.Append( (char)Module.Decrypt((sbyte)bData[i], (sbyte)strKey[key_index]) );
+            key_index++;
+            if (key_index == strKey.Length) key_index = 0; // wrap at end of key
+        }
+
+        string strResult = strBuilder.ToString();
+
+        return strResult;
+    }
+}
+
+internal class Module
+{
+    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged
+      | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern sbyte Encrypt(sbyte p0, sbyte p1);
+
+    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged
+      | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern sbyte Decrypt(sbyte p0, sbyte p1);
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+using Microsoft.Win32;
+
+unsafe class Module 
+{
+    // delcs
+    [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
+    [SuppressUnmanagedCodeSecurity]
+    [return:MarshalAs(UnmanagedType.U1)]
+    public static extern unsafe bool DeregisterEventSource(uint p0);
+    [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
+    [SuppressUnmanagedCodeSecurity]
+    [return:MarshalAs(UnmanagedType.U1)]
+    public static extern unsafe bool ReportEventW(uint p0, ushort p1, ushort p2, ushort p3, void* p4, ushort p5, uint p6, ushort** p7, void* p8);
+    [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint RegisterEventSourceW(ushort* p0, ushort* p1);
+    [DllImport("msvcrt.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* @new(uint p0);
+    [DllImport("msvcrt.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void delete(void* p0);
+    [DllImport("msvcrt.dll",CharSet=CharSet.Unicode)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern uint _mainCRTStartup();
+    public static unsafe int GetCount(StringArray* array) {
+        // Reads the int at byte offset 4 as the count; the layout assumes a 32-bit pointer at
+        // offset 0.
+        int count = *(int*)((nint)array+4);
+        return count;
+    }
+    public static unsafe ushort** GetStrings(StringArray* array) {
+        int strings = *(int*)array;
+        // Casting through int truncates pointers in a 64-bit process.
+        return (ushort**)strings;
+    }
+
+public static void Register(string srcName, string srcPath)
+{
+    RegistryKey appEventlog;
+    RegistryKey? sourceKey = null;
+
+    var valueOne="EventMessageFile";
+    // The flags are distinct bits, so OR-ing them gives 1 | 2 | 4 = 7, stored as a DWORD under
+    // TypesSupported.
+    var TypesSupported = EVENTLOG_TYPE_ERROR | EVENTLOG_TYPE_WARNING | EVENTLOG_TYPE_INFORMATION;
+
+    appEventlog = null;
+    Exception error = (null) as Exception;
+    try {
+        // Opening for write needs administrative rights; on denial the exception is caught below
+        // and printed, so registration fails without reaching the caller.
+        sourceKey = Registry.LocalMachine.OpenSubKey(EVENTLOG_APPLICATION,
+            /*writable=*/true);
+        if (sourceKey != null) {
+            // CreateSubKey opens the key when it already exists, so registering the same source
+            // twice overwrites its values rather than failing.
+            appEventlog = sourceKey.CreateSubKey(srcName);
+            if (appEventlog != null) {
+                appEventlog.SetValue(valueOne, srcPath);
+
+                /* This is also optional, but also useful. Tell event-Log viewer 
+                    what TYPES of events we call (informational, err, warning) */
+                int valueThree = TypesSupported;
+                appEventlog.SetValue("TypesSupported", valueThree);
+            }
+        }
+    }
+    catch (Exception err) {
+        error = err;
+        Console.WriteLine(
+            "Cannot register the event log message file:\n{0}",
+            err.ToString());
+
+    }
+    return;
+}
+
+    const int EVENTLOG_TYPE_ERROR = 1;
+    const int EVENTLOG_TYPE_WARNING = 2;
+    const int EVENTLOG_TYPE_INFORMATION = 4;
+
+
+    const string EVENTLOG_APPLICATION = 
+            @"SYSTEM\CurrentControlSet\Services\Eventlog\Application";
+
+    public static void Unregister(string srcName)
+    {
+        RegistryKey? appEventlog = null;
+
+        Exception error = (null) as Exception;
+        try {
+            appEventlog = Registry.LocalMachine.OpenSubKey(
+                EVENTLOG_APPLICATION,
+                /*writable=*/true);
+            // A missing Application key means there is nothing to remove, so the method returns
+            // quietly.
+            if (appEventlog != null)
+                appEventlog.DeleteSubKey(srcName);
+        }
+        catch (Exception err) {
+            error = err;
+            Console.WriteLine(
+                "Cannot unregister the event log message file:\n{0}",
+                err.ToString());
+        }
+	    return;
+    }
+}

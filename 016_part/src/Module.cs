@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Security;
+
+partial class Module
+{
+   [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+   [SuppressUnmanagedCodeSecurity]
+   unsafe public extern static void _CxxThrowException(
+      void* exceptionObject,
+      _s__ThrowInfo* throwInfo);
+
+   [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+   [SuppressUnmanagedCodeSecurity]
+   public extern static uint _mainCRTStartup();
+
+   public static void f()
+   {
+      throw new Exception("exception thrown in f()");
+   }
+
+   public static void g()
+   {
+      Exception e = null;
+      try {
+         f();
+      }
+      catch (Exception e1) {
+         e = e1;
+         throw new Exception("exception thrown in g()", e);
+      }
+   }
+
+   unsafe public static void ThrowException() {
+      _CxxThrowException(null, null);
+   }
+
+   public static void Test(Object o) {
+      Exception e = null;
+      try {
+         try {
+            if (o == null) throw new NullReferenceException();
+         } catch (Exception) {
+            // Whatever _CxxThrowException raises here escapes this handler and is caught by the
+            // outer catch, which reports its runtime type.
+            ThrowException();
+         }
+      } catch (Exception e1) {
+         e = e1;
+         Console.WriteLine("Caught an {0}", e.GetType().ToString());
+      }
+   }
+
+   public static int main()
+   {
+      StreamReader sr = null;
+      FileInfo f = null;
+      FileNotFoundException eFileNF = null;
+      Object e1 = null;
+      Exception e = null;
+
+      try {
+         g();
+      }
+      catch (Exception e2) {
+         e = e2;
+         // Walks the InnerException chain outward to inward, printing g()'s message first and then
+         // f()'s; the loop ends when the innermost exception has no inner one.
+         while (e != null) {
+            Console.WriteLine(e.Message);
+            e = e.InnerException;
+         }
+      }
+
+      Console.WriteLine("Access a file:");
+      try {
+         try {
+            sr = File.OpenText("file_does_not_exist.txt");
+         }
+         catch (FileNotFoundException e3) {
+            eFileNF = e3;
+            Console.WriteLine("cannot find file");
+            // Wrapping keeps the FileNotFoundException reachable as InnerException while the outer
+            // handler catches the new Exception.
+            throw new Exception("cannot process file", eFileNF);
+         }
+         catch (Exception) {
+            Console.WriteLine("some other reason");
+            // A bare throw rethrows the same exception object, so the outer handler sees its
+            // original type rather than a wrapper.
+            throw;
+         }
+      } catch (Exception e5) {
+         e = e5;
+         Console.WriteLine("Caught exception {0}", e.GetType().ToString());
+      }
+
+      Console.WriteLine("Now try throwing a value type:");
+      try {
+         throw (Exception)(object)42;
+      }
+      catch (Exception e6) {
+         // A non-Exception value thrown from other code reaches managed catch blocks wrapped in
+         // RuntimeWrappedException; unwrapping it lets the original value print instead of the
+         // wrapper.
+         Object e7 = e6 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)e6).WrappedException : e6;
+         e1 = e7;
+         Console.WriteLine("caught {0}", e1.ToString());
+      }
+
+      Console.WriteLine("Use class that can throw exceptions from the ctor:");
+      try {
+         f = new FileInfo("exceptions.cpp");
+      }
+      catch (Exception) {}
+      // f stays null if the FileInfo constructor threw, because its exception is swallowed above.
+      if (f != null) {
+         // Length throws FileNotFoundException when the file does not exist.
+         long size = f.Length;
+         Console.WriteLine("{0} is {1} bytes", f.Name, size);
+      }
+   
+      Console.WriteLine("Rethrowing exceptions:");
+      Test(null);
+
+      Console.WriteLine("Calling a method that returns values:");
+      CallErrant();
+
+      Console.WriteLine("Using a finally block:");
+      try
+      {
+         try
+         {
+            sr = File.OpenText("file_does_not_exist.txt");
+            Console.WriteLine(sr.ReadToEnd());
+         }
+         catch (FileNotFoundException e8)
+         {
+            eFileNF = e8;
+            Console.WriteLine("cannot find file");
+            throw new Exception("cannot process file", eFileNF);
+         }
+         catch (Exception) {
+            Console.WriteLine("some other reason");
+            throw;
+         }
+         finally
+         {
+            Console.WriteLine("in finally block");
+            // sr is null when OpenText failed, so it is closed only if the open succeeded.
+            if (sr != null) sr.Close();
+         }
+      }
+      catch (Exception) {}
+
+      return 0;
+   }
+}

@@ -1,0 +1,14 @@
+using ctrls;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Windows.Forms;
+
+internal class Module
+{
+    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    {
+        // Blocks in the message loop until MainForm closes, then returns zero.
+        Application.Run(new MainForm());
+        return (0);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+internal class Module
+{
+    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    {
+        // Blocks, running the message loop until the form closes.
+        Application.Run(new ResForm());
+        // Exit code zero, reached once the form closes.
+        return 0;
+    }
+}

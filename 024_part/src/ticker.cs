@@ -1,0 +1,25 @@
+internal class Module {
+    public static int Main()
+    {
+        return main();
+    }
+
+    public static int main()
+    {
+        System.Timers.Timer timer = default(System.Timers.Timer);
+        timer = new System.Timers.Timer(1.0E+3);
+        timer.Elapsed += new System.Timers.ElapsedEventHandler(new Ticker().Tick);
+        // Elapsed runs on thread-pool threads while Main sleeps, so five seconds at a 1000 ms
+        // interval prints about four or five ticks.
+        timer.Start(); System.Threading.Thread.Sleep(5000); timer.Stop();
+        timer.Elapsed -= new System.Timers.ElapsedEventHandler(new Ticker().Tick); return 0;
+    }
+}
+internal class Ticker {
+    public void Tick(object sender, System.Timers.ElapsedEventArgs e)
+    {
+        // SignalTime is when the timer raised Elapsed, not when this handler ran.
+        System.DateTime time = default(System.DateTime); System.DateTime copy = default(System.DateTime); System.DateTime signalTime = e.SignalTime; copy = signalTime; time = copy;
+        System.Console.WriteLine("Tick: {0}", time);
+    }
+}

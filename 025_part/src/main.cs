@@ -1,0 +1,37 @@
+using System;
+using System.Threading;
+using System.Runtime.Remoting.Contexts;
+
+internal class Module
+{
+	public static int main()
+	{
+		Thread o = null;
+		Data s = new Data();
+		int i;
+		i = 0;
+		while (i < 5)
+		{
+		o = new Thread (new ThreadStart (s.Proc));
+        o.Start ();
+        i++;
+       } 
+	   return 0;
+	}
+}
+
+
+/// <summary>
+/// Serializes calls on this object, so each thread's print and sleep finish before the next starts.
+/// </summary>
+[Synchronization()]
+internal class Data : ContextBoundObject
+{
+	public void Proc ()
+	{
+		DateTime d1, d2;
+		d2 = d1 = DateTime.Now;
+		Console.WriteLine (d1);
+		Thread.Sleep (1000);
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Windows.Forms;
+using System.Drawing;
+
+internal class Module
+{
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig),
+	SuppressUnmanagedCodeSecurityAttribute]
+	public static extern uint _WinMainCRTStartup();
+
+	public unsafe static int WinMain(uint __unnamed000, uint __unnamed001, sbyte * __unnamed002, uint __unnamed003)
+	{
+		System.Windows.Forms.Form form = null;
+		string heightText, widthText, backColorName;
+		System.Drawing.Color backColor;
+		System.Configuration.AppSettingsReader settingsReader = null;
+		System.Drawing.Color colorCopy;
+		System.Drawing.Color formColor;
+		backColorName = null;
+		widthText = null;
+		heightText = null;
+		form = new System.Windows.Forms.Form();
+		settingsReader = new System.Configuration.AppSettingsReader();
+		backColorName = System.Configuration.ConfigurationSettings.AppSettings["BackColor"];
+		// An unrecognised name still yields a Color, with all ARGB components zero.
+		backColor = System.Drawing.Color.FromName(backColorName);
+		colorCopy = backColor;
+		formColor = colorCopy;
+		form.BackColor = formColor;
+		widthText = System.Configuration.ConfigurationSettings.AppSettings["Width"];
+		// Int32.Parse throws if the setting is missing, non-numeric or outside Int32 range, so the
+		// window never opens.
+		form.Width = System.Int32.Parse(widthText);
+		heightText = System.Configuration.ConfigurationSettings.AppSettings["Height"];
+		form.Height = System.Int32.Parse(heightText);
+		// Blocks until the user closes the form.
+		System.Windows.Forms.Application.Run(form);
+		return 0;
+	}
+}

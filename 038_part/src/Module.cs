@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Configuration;
+
+internal class Module
+{
+unsafe public static int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, uint __unnamed003)
+{
+System.Windows.Forms.Form form1 = null;   // variable declaration
+System.Configuration.AppSettingsReader myReader = null;   // variable declaration
+System.Object myString;   // variable declaration
+System.Int32 width;   // variable declaration
+System.Int32 height;   // variable declaration
+form1 = new Form();
+
+myReader = new AppSettingsReader();
+
+// GetValue throws when a key is missing or its value cannot convert to the requested type.
+myString = (String)myReader.GetValue("BackColor", typeof(System.String));
+// An unrecognised name gives a fully transparent colour, which a form rejects as BackColor.
+Color myColor = Color.FromName((string)myString); var color1 = myColor;
+form1.BackColor = color1;
+
+width = (Int32)myReader.GetValue("Width", typeof(System.Int32));
+form1.Width = (int)width;
+
+height = (Int32)myReader.GetValue("Height", typeof(System.Int32));
+form1.Height = (int)height;
+
+// Blocks until the window closes.
+Application.Run(form1);
+return 0;
+}
+}

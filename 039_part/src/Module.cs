@@ -1,0 +1,13 @@
+using System;
+
+internal class Module
+{
+  public static String GetDate()
+  {
+    System.DateTime dt = System.DateTime.Now;
+    System.DateTime now;
+    now = dt;
+    // Format follows the current culture, so the text differs between machines.
+    return now.ToString();
+  }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Threading;
+
+class Module
+{
+	[System.Runtime.CompilerServices.MethodImplAttribute(
+			System.Runtime.CompilerServices.MethodImplOptions.Unmanaged 
+			| System.Runtime.CompilerServices.MethodImplOptions.PreserveSig )]
+	[System.Security.SuppressUnmanagedCodeSecurityAttribute]
+	extern static public uint _mainCRTStartup();
+
+	public static int main()
+	{
+		int i;
+		Thread t = null;
+
+		Data d = null;
+		d = new Data();
+		
+		for( i=0; i<5; i++ ){
+			t = new Thread( new ThreadStart( d.Proc ) );
+			t.Start();
+		}
+
+		return 0;
+	}
+}
+
+class Data
+{
+	/// <summary>
+	/// Locks on this instance; every thread shares d, so calls run one at a time.
+	/// </summary>
+	[System.Runtime.CompilerServices.MethodImplAttribute(
+	System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+	public void Proc()
+	{
+		DateTime t,tt;
+		DateTime now = DateTime.Now;
+		tt =t= now;
+		Console.WriteLine(t);
+		// Sleeping inside the lock spaces printed lines a second apart.
+		Thread.Sleep( 1000 );
+	}
+}

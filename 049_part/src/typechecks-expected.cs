@@ -1,0 +1,44 @@
+internal class Module
+{
+    /// <summary>
+    /// Declared with no body: MethodImplOptions.Unmanaged binds it to native code, and PreserveSig
+    /// keeps the signature exactly as written, so the native routine's return is not rewritten.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern unsafe void delete(void* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern unsafe void* @new(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern uint _mainCRTStartup();
+    /// <summary>
+    /// Takes a raw TypeUnsafe pointer it never reads, matching the shape of TypeSafe.f plus the
+    /// pointer argument.
+    /// </summary>
+    public static unsafe void c(TypeUnsafe* e, int i)
+    {
+        System.Console.WriteLine("f called with {0}", i);
+    }
+    public static unsafe void d(TypeUnsafe* e)
+    {
+        System.Console.WriteLine("g called");
+    }
+}
+internal class TypeSafe
+{
+    public void f(int i)
+    {
+        System.Console.WriteLine("f {0}", i);
+    }
+    public void g()
+    {
+        System.Console.WriteLine("g");
+    }
+}
+/// <summary>
+/// DelF matches TypeSafe.f and DelG matches TypeSafe.g, so each method binds to one delegate shape.
+/// </summary>
+internal delegate void DelF(int i);
+internal delegate void DelG();

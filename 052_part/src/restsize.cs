@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+class RestrictedSize : Form {
+  public void ResizeMe(object sender, EventArgs args) {
+    Size s = Size;
+    if (s.Width > 200) {
+      // Only width is clamped, e.g. 350x300 becomes 200x300.
+      s = new Size(200, s.Height);
+      // Size is a struct, so the form changes only here.
+      Size = s;
+    }
+  }
+}
+
+class Module {
+  public static unsafe int
+  WinMain (uint __unnamed000,uint __unnamed001,sbyte* __unnamed002,int __unnamed003)
+  {
+    Application.Run (new RestrictedSize ());
+    return 0;
+  }
+}

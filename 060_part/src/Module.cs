@@ -1,0 +1,14 @@
+using System;
+
+class Module
+{
+    public static int main()
+    {
+        // Subscribe before loading, or the drawing library's load goes unreported.
+        AppDomain.CurrentDomain.AssemblyLoad += App.AssemblyLoaded;
+        AppDomain.CurrentDomain.CreateInstanceFrom(
+            System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + "system.drawing.dll",
+            "System.Drawing.Point");
+        return 0;
+    }
+}

@@ -1,0 +1,15 @@
+internal class Module
+{
+    [System.Runtime.CompilerServices.MethodImpl(
+System.Runtime.CompilerServices.MethodImplOptions.Unmanaged |
+System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+    public static extern uint _WinMainCRTStartup();
+
+    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    {
+        // Blocks in the message loop until the form closes; the exit code is always 0.
+        System.Windows.Forms.Application.Run(new MyForm());
+        return 0;
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+class Progress : Form
+{
+	ProgressBar pb;
+	public void Increment()
+	{
+		// Wraps back to the minimum once full, so the bar keeps cycling for as long as the search
+		// runs.
+		if (pb.Value >= pb.Maximum) pb.Value =  pb.Minimum;
+		pb.PerformStep();
+	}
+
+}

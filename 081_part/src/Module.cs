@@ -1,0 +1,18 @@
+/// <summary>
+/// Entry type for the program; WinMain only starts the message loop, and none of its four
+/// parameters are read.
+/// </summary>
+internal class Module
+{
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurityAttribute]
+    public static extern uint _WinMainCRTStartup();
+
+    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    {
+        // Run blocks until the form closes, so the return of 0 happens only after the window is
+        // gone.
+        System.Windows.Forms.Application.Run(new StrForm());
+        return 0;
+    }
+}

@@ -1,0 +1,113 @@
+using System.Runtime.CompilerServices;
+using System.Security;
+
+unsafe class Module
+{
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int _putws(ushort* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int puts(sbyte* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void* @new(uint p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void delete(void* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern uint _mainCRTStartup();
+
+    [SpecialName]
+    public static h* InitNarrowString(h* target, sbyte* source)
+    {
+        // One extra byte holds the terminating zero, so a 3-character source allocates 4 bytes.
+        var buffer = @new((uint)(NarrowLength(source) + 1));
+        *(void**)target = buffer;
+        CopyNarrow(*(sbyte**)target, source);
+        return target;
+    }
+
+    public static void FreeNarrowString(h* text)
+    {
+        // Only the buffer is released here, not the memory holding text.
+        delete(*(void**)text);
+    }
+
+    [SpecialName]
+    public static g* InitWideString(g* target, ushort* source)
+    {
+        // Size is in bytes, two per ushort, terminator included: a 2-character source needs (2 +
+        // 1) * 2 = 6 bytes.
+        var buffer = @new((uint)((WideLength(source) + 1) * 2));
+        *(void**)target = buffer;
+        CopyWide(*(ushort**)target, source);
+        return target;
+    }
+
+    public static void FreeWideString(g* text)
+    {
+        delete(*(void**)text);
+    }
+
+    public static int NarrowLength(h* text)
+    {
+        var length = NarrowLength(*(sbyte**)text);
+        return length;
+    }
+
+    public static int NarrowLength(sbyte* text)
+    {
+        var length = 0;
+        while (text[length] != 0)
+        {
+            length = length + 1;
+        }
+        return length;
+    }
+
+    public static void CopyNarrow(sbyte* dest, sbyte* src)
+    {
+        while (*src != 0)
+        {
+            *dest = *src;
+            dest += 1;
+            src += 1;
+        }
+        *dest = *src;
+    }
+
+    public static int WideLength(g* text)
+    {
+        var length = WideLength(*(ushort**)text);
+        return length;
+    }
+
+    public static int WideLength(ushort* text)
+    {
+        var length = 0;
+        while (text[length] != 0)
+        {
+            length = length + 1;
+        }
+        return length;
+    }
+
+    public static void CopyWide(ushort* dest, ushort* src)
+    {
+        // The loop stops at the zero without copying it, so the store after the loop writes the
+        // terminator.
+        while (*src != 0)
+        {
+            *dest = *src;
+            dest += 1;
+            src += 1;
+        }
+        *dest = *src;
+    }
+}
