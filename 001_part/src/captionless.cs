@@ -7,6 +7,11 @@ using System.Drawing;
 
 class Module
     {
+    [STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern uint _WinMainCRTStartup();

@@ -2,6 +2,10 @@ using System;
 
 internal class Module
 {
+   static int Main() {
+       return main();
+   }
+
    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurityAttribute]
    public extern static uint _mainCRTStartup();
    public static int main() {

@@ -2,6 +2,10 @@ using System;
 
 internal class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         System.Collections.IDictionaryEnumerator e2;

@@ -6,6 +6,11 @@ using System.Windows.Forms;
 
 class Module 
 {
+    [STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     [MethodImpl (MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig) ]
     [SuppressUnmanagedCodeSecurity]public static extern UInt32 _WinMainCRTStartup ();  
     public static unsafe Int32 WinMain (UInt32 __unnamed000, UInt32 __unnamed001, SByte* __unnamed002, Int32 __unnamed003) 

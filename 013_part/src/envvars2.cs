@@ -6,6 +6,10 @@ using System.Security;
 
 internal class Module
 {
+	static int Main() {
+	    return main();
+	}
+
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern uint _mainCRTStartup();
 

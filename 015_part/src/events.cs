@@ -69,6 +69,10 @@ public class Worker2
 
 class Module
 {
+	static int Main() {
+	    return main();
+	}
+
 	public static int main()
 	{
 		Caller c = new Caller();

@@ -5,6 +5,10 @@ using System.Security;
 
 partial class Module
 {
+   static int Main() {
+       return main();
+   }
+
    [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
    [SuppressUnmanagedCodeSecurity]
    unsafe public extern static void _CxxThrowException(

@@ -3,6 +3,10 @@ using System.Threading;
 
 internal class Module
 {
+    static int Main() {
+        return main();
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged
       | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig),
      System.Security.SuppressUnmanagedCodeSecurity]

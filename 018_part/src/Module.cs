@@ -5,6 +5,11 @@ using System.Windows.Forms;
 
 internal class Module
 {
+    [System.STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
     {
         // Blocks in the message loop until MainForm closes, then returns zero.

@@ -2,6 +2,11 @@ using System.Windows.Forms;
 
 internal class Module
 {
+    [System.STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
     {
         // Blocks, running the message loop until the form closes.

@@ -26,6 +26,10 @@ partial class Counter
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public extern static System.UInt32 _mainCRTStartup();

@@ -4,6 +4,10 @@ using System.Runtime.Remoting.Contexts;
 
 internal class Module
 {
+	static int Main() {
+	    return main();
+	}
+
 	public static int main()
 	{
 		Thread o = null;

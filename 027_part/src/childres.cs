@@ -50,6 +50,10 @@ class ChildHolder: MyResourceHolder
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     static public int main()
     {
         ChildHolder holder = null;

@@ -1,6 +1,10 @@
 using System;
 
 internal class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main() {
         Complex d = new Complex(1, 2);
         Complex c = new Complex(2, 3);

@@ -41,6 +41,10 @@ class MyResourceHolder : System.IDisposable
 
 class Module
 {
+  static int Main() {
+      return main();
+  }
+
   [System.Security.SuppressUnmanagedCodeSecurity()]
   [System.Runtime.CompilerServices.MethodImpl(
     System.Runtime.CompilerServices.MethodImplOptions.Unmanaged

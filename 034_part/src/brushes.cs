@@ -4,6 +4,11 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 class Module {
+    [STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
 
     public static unsafe int WinMain(UInt32 __unnamed000, UInt32 __unnamed001, SByte* __unnamed002, Int32 __unnamed003) {
         Application.Run(new TestForm());

@@ -5,6 +5,11 @@ using System.Configuration;
 
 internal class Module
 {
+[STAThread]
+static unsafe int Main() {
+    return WinMain(0, 0, null, 0);
+}
+
 unsafe public static int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, uint __unnamed003)
 {
 System.Windows.Forms.Form form1 = null;   // variable declaration

@@ -2,6 +2,10 @@ using System;
 using System.Threading;
 
 class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main( )
     {
         Thread T=null;

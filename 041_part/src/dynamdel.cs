@@ -21,6 +21,10 @@ class TestClass
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         MethodInfo methodInfo = null;

@@ -7,6 +7,10 @@ using NORRADOR.Diagnostics;
 class Module
 
 {
+    static int Main() {
+        return main();
+    }
+
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig |
     MethodImplOptions.Unmanaged)]

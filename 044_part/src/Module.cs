@@ -3,6 +3,10 @@ using System.Security;
 
 class Module
 {
+   static int Main() {
+       return main();
+   }
+
    [SuppressUnmanagedCodeSecurity]
    [MethodImplAttribute(MethodImplOptions.PreserveSig|MethodImplOptions.Unmanaged)]
    public static extern uint _mainCRTStartup();

@@ -3,6 +3,10 @@ using System.IO;
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     /// <summary>
     /// Prints both files in turn and returns 0.
     /// </summary>

@@ -3,6 +3,10 @@ using System.Threading;
 
 class Module
 {
+	static int Main() {
+	    return main();
+	}
+
 	[System.Runtime.CompilerServices.MethodImplAttribute(
 			System.Runtime.CompilerServices.MethodImplOptions.Unmanaged 
 			| System.Runtime.CompilerServices.MethodImplOptions.PreserveSig )]

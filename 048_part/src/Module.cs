@@ -11,6 +11,10 @@ internal enum Color : int {
 
 
 internal class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main() {
         System.Enum parsed = null;
         Color gray, cyan, white;

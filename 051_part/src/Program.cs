@@ -1,4 +1,8 @@
 class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main() {
         Data a = null;
 

@@ -15,6 +15,11 @@ class RestrictedSize : Form {
 }
 
 class Module {
+  [STAThread]
+  static unsafe int Main() {
+      return WinMain(0, 0, null, 0);
+  }
+
   public static unsafe int
   WinMain (uint __unnamed000,uint __unnamed001,sbyte* __unnamed002,int __unnamed003)
   {

@@ -6,6 +6,11 @@ namespace winexcept
 {
     class Module
     {
+        [STAThread]
+        static unsafe int Main() {
+            return WinMain(0, 0, null, 0);
+        }
+
         public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte* szCmdLine, int iCmdShow)
         {
             // The handler must be attached before Application.Run starts the message loop; an

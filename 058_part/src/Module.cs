@@ -3,6 +3,10 @@ using System.Configuration;
 using System;
 
 class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         Hashtable dict = null;

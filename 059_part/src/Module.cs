@@ -3,6 +3,11 @@ using System.Windows.Forms;
 
 class Module
 {
+    [System.STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     [MethodImpl (MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     extern static public uint _WinMainCRTStartup ();

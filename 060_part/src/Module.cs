@@ -2,6 +2,10 @@ using System;
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         // Subscribe before loading, or the drawing library's load goes unreported.

@@ -22,6 +22,11 @@ class TestForm : Form
 }
 
 class Module {
+    [STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     [SuppressUnmanagedCodeSecurityAttribute]
     [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
     public static extern UInt32 _WinMainCRTStartup();

@@ -1,6 +1,10 @@
 using System;
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         AppDomain otherDomain = AppDomain.CreateDomain("Other domain");

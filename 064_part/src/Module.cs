@@ -2,6 +2,10 @@ using System;
 using System.Runtime.CompilerServices;
 
 class Module {
+	static int Main() {
+	    return main();
+	}
+
 	/// <summary>
 	/// Unmanaged and PreserveSig mark this extern as native code called with its signature
 	/// unchanged.

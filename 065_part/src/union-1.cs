@@ -1,6 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 class Module {
+    static int Main() {
+        return main();
+    }
+
     public static int main() {
         LargeInteger biggie = new LargeInteger();
 	// Needs unchecked because this constant exceeds Int32.MaxValue.

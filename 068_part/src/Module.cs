@@ -1,4 +1,8 @@
 internal class Module {
+    static int Main() {
+        return main();
+    }
+
     public static void TimesTwo(int[] i)
     {
         for (int index = i.GetLowerBound(0); index <= i.GetUpperBound(0); index++)

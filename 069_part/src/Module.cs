@@ -2,6 +2,10 @@ using System;
 using System.Diagnostics;
 
 class Module {
+    static int Main() {
+        return main();
+    }
+
     
     [System.Runtime.CompilerServices.MethodImpl(
         System.Runtime.CompilerServices.MethodImplOptions.Unmanaged

@@ -3,7 +3,11 @@ using System.IO;
 using System.Reflection;
 
 class Module
-{	
+{
+	static int Main() {
+	    return main();
+	}
+	
 	public static int main()
 	{
 		StreamReader reader;

@@ -7,6 +7,10 @@ using System.Globalization;
 
 class Module 
 {
+	static int Main() {
+	    return main();
+	}
+
 	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint _mainCRTStartup();

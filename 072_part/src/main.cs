@@ -1,6 +1,10 @@
 using System;
 
 class Module {
+    static int Main() {
+        return main();
+    }
+
 
     [System.Runtime.CompilerServices.MethodImpl(
          System.Runtime.CompilerServices.MethodImplOptions.Unmanaged

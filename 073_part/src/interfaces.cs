@@ -86,6 +86,10 @@ class Book
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         Book b1 = null;

@@ -4,6 +4,10 @@ using System.Runtime.Remoting.Messaging;
 
 class Module
 {
+	static int Main() {
+	    return main();
+	}
+
 	[System.Security.SuppressUnmanagedCodeSecurityAttribute]
 	[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|
 		System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]

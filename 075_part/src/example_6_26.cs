@@ -63,6 +63,10 @@ class OtherChildHolder: MyOtherResHolder
 
 class Module
 {
+   static int Main() {
+       return main();
+   }
+
    [MethodImplAttribute(MethodImplOptions.Unmanaged |
                         MethodImplOptions.PreserveSig),SuppressUnmanagedCodeSecurity]
    public static extern uint _mainCRTStartup();

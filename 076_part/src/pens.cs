@@ -52,7 +52,12 @@ class TestForm: Form
 // Real main program:
 
 class Module
-{ [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+{
+  [System.STAThread]
+  static unsafe int Main() {
+      return WinMain(0, 0, null, 0);
+  }
+ [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
   [System.Security.SuppressUnmanagedCodeSecurity]
   public extern static uint _WinMainCRTStartup();
   /// <summary>

@@ -26,6 +26,10 @@ class BadCast {
 }
 
 partial class Module {
+    static int Main() {
+        return main();
+    }
+
 
     /// <summary>
     /// The Unmanaged flag means this extern's body is native code, and PreserveSig returns the raw

@@ -8,6 +8,10 @@ using System.Security;
 /// </summary>
 unsafe class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         using (Container C = new Container())

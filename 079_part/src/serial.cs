@@ -24,6 +24,10 @@ public delegate void Del();
 
 class Module
 {
+   static int Main() {
+       return main();
+   }
+
 
    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|System.Runtime.CompilerServices.MethodImplOptions.PreserveSig),
 	System.Security.SuppressUnmanagedCodeSecurityAttribute]

@@ -85,6 +85,10 @@ sealed class MyFileBinder : SerializationBinder
 
 internal class Module
 {
+    static int Main() {
+        return main();
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     public extern static uint _mainCRTStartup();

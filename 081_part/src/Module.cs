@@ -4,6 +4,11 @@
 /// </summary>
 internal class Module
 {
+    [System.STAThread]
+    static unsafe int Main() {
+        return WinMain(0, 0, null, 0);
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public static extern uint _WinMainCRTStartup();

@@ -8,6 +8,10 @@ using System.Threading;
 
 internal class Module 
 {
+  static int Main() {
+      return main();
+  }
+
 
   [SuppressUnmanagedCodeSecurity]
   [MethodImpl (MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]

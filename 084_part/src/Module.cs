@@ -8,6 +8,10 @@ using System.Runtime.CompilerServices;
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();

@@ -1,5 +1,9 @@
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main()
     {
         Calculator5 c5;

@@ -4,6 +4,10 @@ using System.Configuration;
 
 class Module
 {
+    static int Main() {
+        return main();
+    }
+
     public static int main ()
     {
         ConfigWriter cw = null;
