@@ -14,6 +14,10 @@ delegate void MyDelegate(int i);
 
 class Module
 {
+    static void Main() {
+        Conv(new MyDelegate(Managed.Callback));
+    }
+
     /// <summary>
     /// Marshalled as a function pointer; keep the delegate alive while native code may call it.
     /// </summary>

@@ -28,6 +28,18 @@ class Module {
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     public static extern uint _mainCRTStartup();
+
+    static int Main() {
+        Caller c = new Caller(new CallMe().Call);
+        c(1);
+        ICallback i = new CallMeVal();
+        c = new Caller(i.Call);
+        c(2);
+        Base b = new Derived();
+        Del d = new Del(b.Callback);
+        d();
+        return 0;
+    }
 }
 
 class Base {

@@ -45,13 +45,11 @@ public class SimpleEncryption
 
 internal class Module
 {
-    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged
-      | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static extern sbyte Encrypt(sbyte p0, sbyte p1);
+    public static sbyte Encrypt(sbyte p0, sbyte p1) { return (sbyte)(p0 ^ p1); }
 
-    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged
-      | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static extern sbyte Decrypt(sbyte p0, sbyte p1);
+    public static sbyte Decrypt(sbyte p0, sbyte p1) { return (sbyte)(p0 ^ p1); }
 }

@@ -1,5 +1,16 @@
+unsafe struct EnvVars
+{
+    public int envIntPtr;
+    public int count;
+}
 unsafe class Module
 {
+    static void Main()
+    {
+        EnvVars d;
+        DumpStrings(GetEnvStrings(Initialize(&d)));
+        Deinitialize(&d);
+    }
     [System.Runtime.InteropServices.DllImport("Kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern ushort* GetEnvironmentStringsW();
     [System.Runtime.InteropServices.DllImport("Kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern int FreeEnvironmentStringsW(ushort* p0);
     [System.Runtime.InteropServices.DllImport("MSVCRT.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern uint _mainCRTStartup();

@@ -3,8 +3,36 @@ using System.Runtime.InteropServices;
 using System.Security;
 using Microsoft.Win32;
 
+struct StringArray
+{
+    public int strings;
+    public int count;
+}
+
 unsafe class Module 
 {
+    static void Main(string[] args)
+    {
+        // Windows keeps the Application log's key; Mono's registry starts without it.
+        Registry.LocalMachine.CreateSubKey(EVENTLOG_APPLICATION);
+        Register("014_part", typeof(Module).Assembly.Location);
+        StringArray array;
+        ushort** strings = (ushort**)@new((uint)(args.Length * sizeof(ushort*)));
+        for (int i = 0; i < args.Length; i++)
+            strings[i] = (ushort*)Marshal.StringToHGlobalUni(args[i]);
+        array.strings = (int)strings;
+        array.count = args.Length;
+        fixed (char* source = "014_part")
+        {
+            uint log = RegisterEventSourceW(null, (ushort*)source);
+            ReportEventW(log, EVENTLOG_TYPE_INFORMATION, 0, 0, null, (ushort)GetCount(&array), 0, GetStrings(&array), null);
+            DeregisterEventSource(log);
+        }
+        for (int i = 0; i < args.Length; i++)
+            Marshal.FreeHGlobal((IntPtr)strings[i]);
+        delete(strings);
+        Unregister("014_part");
+    }
     // delcs
     [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]

@@ -10,6 +10,7 @@ partial class Module
    }
 
    [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+   [System.Runtime.InteropServices.DllImport("vcruntime140", EntryPoint = "_CxxThrowException")]
    [SuppressUnmanagedCodeSecurity]
    unsafe public extern static void _CxxThrowException(
       void* exceptionObject,

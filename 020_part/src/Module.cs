@@ -15,6 +15,12 @@ internal class CallbackObj : comobj.net.ICallback
 
 internal static class Module
 {
+    static int Main()
+    {
+        new comobj.net.CallbackSource().Advise(new CallbackObj());
+        return 0;
+    }
+
     /// <summary>
     /// PreserveSig returns the COM HRESULT as the int result instead of throwing, so callers must
     /// check it themselves.

@@ -1,4 +1,11 @@
 internal class Module {
+    static unsafe int Main() {
+        string[] args = System.Environment.GetCommandLineArgs();
+        sbyte** argv = stackalloc sbyte*[args.Length];
+        for (int i = 0; i < args.Length; i++) argv[i] = (sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(args[i]);
+        return main(args.Length, argv);
+    }
+
     public static unsafe int main(int argc, sbyte** argv) {
         string cultureName;
         // argv[0] holds the program name, so argc 1 means no culture was given.

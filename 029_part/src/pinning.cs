@@ -6,13 +6,19 @@ class Test
 }
 class Module
 {
+    static unsafe void Main()
+    {
+        Test t = new Test();
+        t.i = 42;
+        fixed (int* p = &t.i) print(p);
+    }
     /// <summary>
     /// print reads through a raw pointer, so a field passed to it must stay pinned until the call
     /// returns.
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static unsafe extern void print(int* p0);
+    public static unsafe void print(int* p0) { System.Console.WriteLine(*p0); }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();

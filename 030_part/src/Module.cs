@@ -6,6 +6,14 @@ using System.Runtime.InteropServices;
 /// </summary>
 class Module
 {
+    unsafe static int Main()
+    {
+        TestClass t;
+        ctor(&t, 42);
+        System.Console.WriteLine("GetX() = {0}", GetX(&t));
+        return 0;
+    }
+
     /// <summary>
     /// ThisCall passes pThis as the hidden object pointer, so the native constructor fills that
     /// memory.
@@ -15,4 +23,12 @@ class Module
 
     [DllImport("expclass", EntryPoint = "?GetX@MyClass@@QAEHXZ", CallingConvention = CallingConvention.ThisCall)]
     public unsafe static extern int GetX(TestClass* pThis);
+}
+
+/// <summary>
+/// Memory for the native MyClass, which holds one int.
+/// </summary>
+struct TestClass
+{
+    int x;
 }

@@ -28,3 +28,18 @@ class Data {
         }
     }
 }
+
+class Module {
+    static int Main() {
+        Data d = new Data();
+        Thread[] t = new Thread[3];
+        for (int i = 0; i < t.Length; i++) {
+            t[i] = new Thread(new ThreadStart(d.Proc));
+            t[i].Name = "Thread " + i;
+            t[i].Start();
+        }
+        foreach (Thread th in t) th.Join();
+        Console.WriteLine("Count = {0}", d.Count);
+        return 0;
+    }
+}

@@ -2,6 +2,12 @@ using System;
 
 internal class Module
 {
+  static int Main()
+  {
+    Console.WriteLine(GetDate());
+    return 0;
+  }
+
   public static String GetDate()
   {
     System.DateTime dt = System.DateTime.Now;

@@ -6,6 +6,13 @@ using System.Diagnostics;
 
 unsafe class Module
 {
+    static void Main()
+    {
+        int returnValue;
+        ReportHook(0, (sbyte*)Marshal.StringToHGlobalAnsi("Module.cs(12) : a warning report\n"), &returnValue);
+        ReportHook(2, (sbyte*)Marshal.StringToHGlobalAnsi("Module.cs(13) : Assertion failed: 1 == 2\n"), &returnValue);
+    }
+
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern int _set_error_mode(int Mode);

@@ -1,5 +1,14 @@
 internal class Module
 {
+    static unsafe void Main()
+    {
+        TypeSafe s = new TypeSafe();
+        new DelF(s.f)(1);
+        new DelG(s.g)();
+        TypeUnsafe u;
+        c(&u, 2);
+        d(&u);
+    }
     /// <summary>
     /// Declared with no body: MethodImplOptions.Unmanaged binds it to native code, and PreserveSig
     /// keeps the signature exactly as written, so the native routine's return is not rewritten.
@@ -26,6 +35,10 @@ internal class Module
         System.Console.WriteLine("g called");
     }
 }
+/// <summary>
+/// The native class behind c and d; they take its address and read nothing from it.
+/// </summary>
+internal struct TypeUnsafe { }
 internal class TypeSafe
 {
     public void f(int i)

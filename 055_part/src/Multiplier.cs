@@ -16,3 +16,13 @@ class Multiplier
     }
 
 }
+
+class Module
+{
+    static int Main()
+    {
+        Multiplier m = new Multiplier();
+        System.Console.WriteLine("6 * 7 = {0}", m[6, 7]);
+        return 0;
+    }
+}

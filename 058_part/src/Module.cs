@@ -13,7 +13,10 @@ class Module {
         IDictionary switches = null;
         IEnumerator en = null;
         // If the section is missing this yields null, and the indexing below throws.
-        dict = (Hashtable)ConfigurationSettings.GetConfig("system.diagnostics");
+        // From .NET 2.0 on the section is a SystemDiagnosticsSection: read its XML into the Hashtable the 1.x handler made.
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.LoadXml(((ConfigurationSection)ConfigurationSettings.GetConfig("system.diagnostics")).SectionInformation.GetRawXml());
+        dict = (Hashtable)new System.Diagnostics.DiagnosticsConfigurationHandler().Create(null, null, doc.DocumentElement);
         // Hashtable returns null for an absent key, so Keys then throws.
         switches = (IDictionary)dict["switches"];
         en = switches.Keys.GetEnumerator();

@@ -7,7 +7,18 @@ internal struct FileWriter3 {
     private int handle;
 }
 
+internal struct FileWriter {
+    private int handle;
+}
+
 internal unsafe static class Module {
+    static void Main() {
+        FileWriter w;
+        Ctor(&w, "filewriter.txt");
+        Write(&w, "Hello from FileWriter\n");
+        Finit(&w);
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();

@@ -4,7 +4,7 @@ using System.Runtime.Serialization.Formatters.Soap;
 
 [System.Serializable]
 
-public class Data
+public class Data : System.Runtime.Serialization.ISerializable
 {
      
      private DateTime time;
@@ -13,6 +13,17 @@ public class Data
        time = d;
      }
      private Data() {}
+
+     // Mono's SoapFormatter cannot rebuild a DateTime field, so the time travels as its ticks.
+     private Data(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+     {
+       time = new DateTime(info.GetInt64("time"));
+     }
+
+     void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+     {
+       info.AddValue("time", time.Ticks);
+     }
      
      public void Dump()
      {

@@ -1,20 +1,48 @@
 using System.Runtime.CompilerServices;
 using System.Security;
 
+unsafe struct h
+{
+    sbyte* text;
+}
+
+unsafe struct g
+{
+    ushort* text;
+}
+
 unsafe class Module
 {
+    static void Main()
+    {
+        h narrow;
+        g wide;
+        fixed (byte* text = System.Text.Encoding.ASCII.GetBytes("A narrow string\0"))
+            InitNarrowString(&narrow, (sbyte*)text);
+        fixed (char* text = "A wide string")
+            InitWideString(&wide, (ushort*)text);
+        puts(*(sbyte**)&narrow);
+        _putws(*(ushort**)&wide);
+        FreeNarrowString(&narrow);
+        FreeWideString(&wide);
+    }
+
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint = "_putws")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _putws(ushort* p0);
 
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "puts")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int puts(sbyte* p0);
 
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "malloc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* @new(uint p0);
 
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "free")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void delete(void* p0);
