@@ -58,17 +58,24 @@ public sealed class Display : IDisposable
 {
     static int next = 100 + Environment.ProcessId % 300;
     public const int Width = 800, Height = 600;
-    readonly Process server;
-    public string Name { get; }
+    Process server;
+    public string Name { get; private set; }
 
     public Display()
     {
-        var n = Interlocked.Increment(ref next);
-        while (File.Exists($"/tmp/.X{n}-lock")) n = Interlocked.Increment(ref next);
-        Name = ":" + n;
-        server = Process.Start(new ProcessStartInfo("Xvfb", $"{Name} -screen 0 {Width}x{Height}x24 -nolisten tcp")
-        { RedirectStandardError = true, RedirectStandardOutput = true });
-        for (int i = 0; i < 100 && Tool("xdotool", "getdisplaygeometry").Code != 0; i++) Thread.Sleep(100);
+        while (true)
+        {
+            var n = Interlocked.Increment(ref next);
+            if (File.Exists($"/tmp/.X{n}-lock")) continue;
+            Name = ":" + n;
+            server = Process.Start(new ProcessStartInfo("Xvfb", $"{Name} -screen 0 {Width}x{Height}x24 -nolisten tcp")
+            { RedirectStandardError = true, RedirectStandardOutput = true });
+            for (int i = 0; i < 100 && !server.HasExited && Tool("xdotool", "getdisplaygeometry").Code != 0; i++) Thread.Sleep(100);
+            // Another server may have taken the number first: then ours has ended, and we try the next.
+            Thread.Sleep(200);
+            if (!server.HasExited) return;
+            server.Dispose();
+        }
     }
 
     /// <summary>Runs an X tool (xdotool, import...) on this screen.</summary>
@@ -86,10 +93,11 @@ public sealed class Display : IDisposable
     /// <summary>Waits for a visible top-level window whose title matches and returns its id.</summary>
     public string WaitWindow(string name = ".*", int seconds = 30)
     {
+        var root = Tool("xdotool", "search --maxdepth 0 --name \".*\"").Out.Trim();
         for (int i = 0; i < seconds * 10; i++)
         {
             var r = Tool("xdotool", $"search --onlyvisible --name \"{name}\"");
-            var id = r.Out.Split('\n', StringSplitOptions.RemoveEmptyEntries).LastOrDefault();
+            var id = r.Out.Split('\n', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(w => w != root);
             if (id != null) { Thread.Sleep(1000); return id; }
             Thread.Sleep(100);
         }

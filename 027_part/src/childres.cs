@@ -48,7 +48,7 @@ class ChildHolder: MyResourceHolder
     }
 }
 
-class Module
+partial class Module
 {
     static int Main() {
         return main();

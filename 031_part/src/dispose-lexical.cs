@@ -39,7 +39,7 @@ class MyResourceHolder : System.IDisposable
   }
 };
 
-class Module
+partial class Module
 {
   static int Main() {
       return main();

@@ -2,6 +2,11 @@ class FileClass2 : FileBase2
 {
     private string name;
 
+    public FileClass2(string name)
+    {
+        this.name = name;
+    }
+
     public override System.IO.Stream GetStream()
     {
         // Opens on first call only; later calls return the same stream until Dispose clears it.

@@ -37,6 +37,13 @@ class Progress : Form
 {
     ProgressBar pb;
 
+    public Progress()
+    {
+        pb = new ProgressBar();
+        pb.Dock = DockStyle.Fill;
+        Controls.Add(pb);
+    }
+
     public void Increment()
     {
         // Wraps the bar back to its minimum once full, so steps keep showing while the scan's

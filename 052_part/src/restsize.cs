@@ -3,6 +3,10 @@ using System.Windows.Forms;
 using System.Drawing;
 
 class RestrictedSize : Form {
+  public RestrictedSize() {
+    Resize += new EventHandler(ResizeMe);
+  }
+
   public void ResizeMe(object sender, EventArgs args) {
     Size s = Size;
     if (s.Width > 200) {

@@ -6,7 +6,7 @@ class App
     static void Main()
     {
         FileStore fileStore = new FileStore();
-        StreamReader doc = fileStore.get_Document("puser.cs");
+        StreamReader doc = fileStore["puser.cs"];
         // Reads the whole document into memory as one string before printing.
         Console.WriteLine(doc.ReadToEnd());
         doc.Close();      

@@ -29,6 +29,11 @@ namespace winexcept
 
     class MyForm : Form
     {
+        public MyForm()
+        {
+            Click += new EventHandler(MyClick);
+        }
+
         public void MyClick(object sender, EventArgs args)
         {
             // Raises an error to show the catch-all handler at work.

@@ -4,4 +4,10 @@ internal class MyForm : System.Windows.Forms.Form
     /// Handler type whose KeyPressed draws typed characters at the pointer.
     /// </summary>
     private KeyPressHandler kp;
+
+    public MyForm()
+    {
+        kp = new KeyPressHandler(this);
+        KeyPress += new System.Windows.Forms.KeyPressEventHandler(kp.KeyPressed);
+    }
 }

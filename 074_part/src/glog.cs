@@ -68,7 +68,8 @@ class Module
 
 			p.Increment();
 		}
-		sf=gf.EndInvoke(ar);
+		// EndInvoke may be called once only and the callback calls it: take the files it logged.
+		while ((sf=Logger.Files)==null) System.Threading.Thread.Sleep(10);
 		p.Hide();
 		// Takes the last item of the sorted list; an empty folder would make this index minus one.
 		fi=sf.Items[sf.Items.Length-1];
@@ -80,6 +81,8 @@ class Module
 
 class Logger
 {	
+	public static SortedFiles Files;
+
 	public static void LogData(IAsyncResult ar)
 	{
 		int i;
@@ -111,6 +114,7 @@ class Logger
 		
 		// Closing here ends the results file, since the caller dropped its reference.
 		sw.Close();
+		Files=dr;
 	}
 
 }

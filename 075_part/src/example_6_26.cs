@@ -61,7 +61,7 @@ class OtherChildHolder: MyOtherResHolder
 
 };  // OtherChildHolder
 
-class Module
+partial class Module
 {
    static int Main() {
        return main();

@@ -19,10 +19,26 @@ class BadInteriorPointers {
     public void Dump() {
         Console.WriteLine("{0} {1} {2}", x, y, s);
     }
+
+    // Steps an interior pointer to x past its field: the write lands on whatever follows x.
+    public unsafe void KillMe() {
+        Dump();
+        fixed (long* p = &x) {
+            p[1] = 0x99;
+        }
+        Dump();
+    }
 }
 
 class BadCast {
     private Queue q;
+
+    // The queue holds objects: 99 goes in boxed and must be cast back to int on the way out.
+    public int Pop() {
+        q = new Queue();
+        q.Enqueue(99);
+        return (int)q.Dequeue();
+    }
 }
 
 partial class Module {
@@ -39,6 +55,18 @@ partial class Module {
     [SuppressUnmanagedCodeSecurity()]
     public static extern UInt32 _mainCRTStartup();
 
+
+    // A cast to a type the object is not: "as" gives null, a cast throws.
+    static void BadCasts() {
+        object o = new BadCast();
+        Console.WriteLine("BadCast as BadInteriorPointers: {0}", (o as BadInteriorPointers) == null ? "null" : "not null");
+        try {
+            BadInteriorPointers b = (BadInteriorPointers)o;
+        }
+        catch (InvalidCastException e) {
+            Console.WriteLine("Bad cast: {0}", e.Message);
+        }
+    }
 
     public static Int32 main() {
         BadInteriorPointers y;

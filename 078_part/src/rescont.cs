@@ -6,7 +6,7 @@ using System.Security;
 /// Entry point is main; the using block exists only to run Container.Dispose, which logs and
 /// releases both holders in order.
 /// </summary>
-unsafe class Module
+unsafe partial class Module
 {
     static int Main() {
         return main();
