@@ -41,6 +41,27 @@ class CaptionlessForm : Form
             base.WndProc(ref m);
         }
 
+    // Stand-in for the Windows desktop, which moves a window with the mouse while its hit test
+    // answers HTCAPTION; Mono under X asks no hit test for a press inside the client area.
+    private Point pressed;
+    private bool dragging;
+
+    protected override void OnMouseDown(MouseEventArgs args)
+        {
+        Message m = Message.Create(Handle, WM_NCHITTEST, IntPtr.Zero, (IntPtr)(MousePosition.Y << 16 | MousePosition.X));
+        WndProc(ref m);
+        dragging = m.Result == HTCAPTION;
+        pressed = args.Location;
+        base.OnMouseDown(args);
+        }
+
+    protected override void OnMouseMove(MouseEventArgs args)
+        {
+        if (dragging && args.Button == MouseButtons.Left)
+            Location += (Size)args.Location - (Size)pressed;
+        base.OnMouseMove(args);
+        }
+
     protected override void OnPaint(PaintEventArgs args)
         {
         // Create string to draw.

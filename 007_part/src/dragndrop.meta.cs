@@ -4,6 +4,13 @@ using System.Drawing;
 
 class DropTarget : Form
 {
+        public DropTarget()
+        {
+                AllowDrop = true;
+                DragEnter += new DragEventHandler(EnterCtrl);
+                DragDrop += new DragEventHandler(Drop);
+        }
+
         public void EnterCtrl(object sender, DragEventArgs args)
         {
                 if (args.Data.GetDataPresent("System.String"))
@@ -43,6 +50,11 @@ class DropTarget : Form
 
 class DragSource : Form
 {
+        public DragSource()
+        {
+                MouseDown += new MouseEventHandler(MouseDownHandler);
+        }
+
         public void MouseDownHandler (object sender, MouseEventArgs args)
         {
                 DoDragDrop("Data", DragDropEffects.Copy);

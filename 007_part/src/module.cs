@@ -13,6 +13,8 @@ internal class Module
     [STAThread]
     public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003) 
     {
+        // The target opens beside the source, which Run shows at the default place.
+        new DropTarget { StartPosition = FormStartPosition.Manual, Left = 330, Top = 22 }.Show();
         // Run blocks until the DragSource window closes, then WinMain returns 0.
         Application.Run(new DragSource());
         return 0;

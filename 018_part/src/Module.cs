@@ -1,4 +1,4 @@
-using ctrls;
+using Ctrls;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Windows.Forms;
