@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using Xunit;
 
 /// <summary>The programs that call Windows DLLs, run over the stand-ins in stubs/.</summary>
@@ -19,15 +18,13 @@ public class WinApiStubTests
     public void ListsTopLevelWindowTitles()
     {
         using var display = new Display();
-        var psi = new ProcessStartInfo("display", "-title \"Window 064\" logo:");
-        psi.Environment["DISPLAY"] = display.Name;
-        using var window = Process.Start(psi);
+        using var window = Part.Start("009_part", display: display);
         try
         {
-            display.WaitWindow("Window 064");
-            Assert.Contains("Window 064", Part.Run("064_part", display: display).Out.Split('\n'));
+            display.WaitWindow("Configured Window", 60);
+            Assert.Contains("Configured Window", Part.Run("064_part", display: display).Out.Split('\n'));
         }
-        finally { window.Kill(); }
+        finally { window.Kill(true); }
     }
 
     [Fact]
