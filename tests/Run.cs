@@ -68,7 +68,8 @@ public sealed class Display : IDisposable
             var n = Interlocked.Increment(ref next);
             if (File.Exists($"/tmp/.X{n}-lock")) continue;
             Name = ":" + n;
-            server = Process.Start(new ProcessStartInfo("Xvfb", $"{Name} -screen 0 {Width}x{Height}x24 -nolisten tcp")
+            // -noreset: else the server resets when its last client leaves, and a program connecting then fails.
+            server = Process.Start(new ProcessStartInfo("Xvfb", $"{Name} -screen 0 {Width}x{Height}x24 -nolisten tcp -noreset")
             { RedirectStandardError = true, RedirectStandardOutput = true });
             for (int i = 0; i < 100 && !server.HasExited && Tool("xdotool", "getdisplaygeometry").Code != 0; i++) Thread.Sleep(100);
             // Another server may have taken the number first: then ours has ended, and we try the next.
