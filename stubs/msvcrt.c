@@ -2,35 +2,19 @@
    operator new and delete (callers keep the pointers in ints, so memory comes from below 4 GiB:
    MAP_32BIT on x86-64, a low hint address elsewhere) and _putws (a UTF-16 string and a newline
    to stdout, written as UTF-8 through the same stdio buffer as puts). */
-#define _GNU_SOURCE
+#include "lowmem.h"
 #include <stdio.h>
-#include <stddef.h>
 #include <stdint.h>
-#include <sys/mman.h>
 
 void *new(unsigned int size)
 {
-    size_t *p;
-    size_t length = size + sizeof(size_t);
-#ifdef MAP_32BIT
-    p = mmap(NULL, length, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT, -1, 0);
-#else
-    static char *hint = (char *)0x10000000;
-    p = mmap(hint, length, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS, -1, 0);
-    if (p != MAP_FAILED)
-        hint = (char *)p + ((length + 0xFFFF) & ~(size_t)0xFFFF); /* next 64 KiB, a page on any Arm */
-#endif
-    if (p == MAP_FAILED)
-        return NULL;
-    *p = length;
-    return p + 1;
+    return low_alloc(size);
 }
 
 void delete(void *memory)
 {
-    size_t *p = (size_t *)memory - 1;
     if (memory != NULL)
-        munmap(p, *p);
+        low_free(memory);
 }
 
 int _putws(const uint16_t *text)
