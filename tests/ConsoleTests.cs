@@ -36,9 +36,11 @@ public class ConsoleTests
         Assert.Equal("5! = 120\n", Part.Run("040_part", "5").Out);
         Assert.Equal("5! = 120\n", Part.Run("017_part", "5").Out);
         Assert.Equal("You must supply the operand on the command line\n", Part.Run("017_part").Out);
-        var r = Part.Run("017_part", "25");
-        Assert.Contains("System.ArgumentException: parameter must be between 1 and 24", r.Err);
+        // 21! overflows a long.
+        var r = Part.Run("017_part", "21");
+        Assert.Contains("System.ArgumentException: parameter must be between 1 and 20", r.Err);
         Assert.NotEqual(0, r.Code);
+        Assert.Contains("System.ArgumentException: parameter must be between 1 and 20", Part.Run("040_part", "21").Err);
     }
 
     [Theory]
@@ -64,6 +66,9 @@ public class ConsoleTests
         Assert.Equal("0004 6f 20 77 6f 72 6c 64 2c " + new string(' ', 24) + " o world,\n", Part.Run("071_part", "f.txt 4 8", dir).Out);
         Assert.StartsWith("HexDump file [start] [count]\n", Part.Run("071_part").Out);
         Assert.StartsWith($"cannot open file {dir}/none\nHexDump file", Part.Run("071_part", "none", dir).Out);
+        // A write-protected file is still dumped: the tool only reads.
+        Part.Immutable(Path.Combine(dir, "f.txt"), () =>
+            Assert.StartsWith("0000 68 65 6c", Part.Run("071_part", "f.txt", dir).Out));
     }
 
     [Fact]
@@ -81,7 +86,8 @@ public class ConsoleTests
         var dir = Part.NewDir();
         Assert.Equal("Deserializing...\nSerialize first before deserializing\n", Part.Run("079_part", "x", dir).Out);
         Assert.Equal("Serializing...\n", Part.Run("079_part", "", dir).Out);
-        Assert.Matches("^Deserializing...\nCalling delegate at .*\nData::Dump called at .*\n$", Part.Run("079_part", "x", dir).Out);
+        Part.Immutable(Path.Combine(dir, "data.xml"), () =>
+            Assert.Matches("^Deserializing...\nCalling delegate at .*\nData::Dump called at .*\n$", Part.Run("079_part", "x", dir).Out));
     }
 
     [Fact]

@@ -59,9 +59,11 @@ public class MissingClassTests
         Assert.Equal("You must give a folder on the command line\n", Part.Run("050_part").Out);
         Assert.Equal("You must give a folder on the command line\n", Part.Run("074_part").Out);
         var dir = Part.NewDir();
+        Directory.CreateDirectory(Path.Combine(dir, "empty"));
+        using var d = new Display();
+        Assert.Equal("empty holds no files\n", Part.Run("050_part", "empty", dir, d).Out);
         var files = Directory.CreateDirectory(Path.Combine(dir, "files")).FullName;
         for (int i = 1; i <= 7; i++) File.WriteAllBytes(Path.Combine(files, "f" + i), new byte[i * 100]);
-        using var d = new Display();
         Assert.Equal(files + "\\f7 is 700\n", Part.Run("050_part", "files", dir, d).Out);
         Assert.Equal(files + "\\f7 is 700\n", Part.Run("074_part", "files", dir, d).Out);
         Assert.Equal("searching files\n" + string.Concat(new[] { 7, 6, 5, 4, 3 }.Select(i => $"{files}\\f{i} is {i * 100}\n")),

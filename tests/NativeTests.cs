@@ -12,14 +12,14 @@ public class NativeTests
     public void DecodeUndoesEncode()
     {
         var dll = Path.Combine(Part.Root, "010_part", "bin", "Debug", "net48", "010_part.dll");
-        var psi = new ProcessStartInfo("csharp", $"-r:{dll} -e \"var b = SimpleEncryption.Encode(\\\"Hello\\\", \\\"key\\\"); " +
+        var psi = new ProcessStartInfo("csharp", $"-r:{dll} -e \"var b = SimpleEncryption.Encode(\\\"Héllo\\\", \\\"key\\\"); " +
             "print(BitConverter.ToString(b)); print(SimpleEncryption.Decode(b, \\\"key\\\"));\"")
         { RedirectStandardOutput = true };
         using var p = Process.Start(psi);
         var lines = p.StandardOutput.ReadToEnd().Split('\n');
         p.WaitForExit();
         Assert.NotEqual("48-65-6C-6C-6F", lines[0]);
-        Assert.Equal("Hello", lines[1]);
+        Assert.Equal("Héllo", lines[1]);
     }
 
     [Fact]
@@ -34,6 +34,8 @@ public class NativeTests
         Assert.Contains("Errant(2) returned 4\nErrant(-2) threw no value", r.Out);
         Assert.EndsWith("cannot find file\nin finally block\n", r.Out);
         Assert.Equal(0, r.Code);
+        // Without exceptions.cpp the later demos still run.
+        Assert.EndsWith("in finally block\n", Part.Run("016_part").Out);
     }
 
     [Fact]

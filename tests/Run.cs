@@ -37,6 +37,14 @@ public static class Part
         return Process.Start(psi);
     }
 
+    /// <summary>Runs a check while the file is write-protected (immutable), even for root.</summary>
+    public static void Immutable(string file, Action check)
+    {
+        Process.Start("chattr", $"+i \"{file}\"").WaitForExit();
+        try { check(); }
+        finally { Process.Start("chattr", $"-i \"{file}\"").WaitForExit(); }
+    }
+
     /// <summary>Runs a program to its end and returns what it printed.</summary>
     public static Result Run(string part, string args = "", string dir = null, Display display = null, int seconds = 60)
     {

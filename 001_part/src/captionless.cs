@@ -109,5 +109,6 @@ class CaptionlessForm : Form
         g.DrawString(DrawString, drawFont, drawBrush, rLocation);
 
         drawFont.Dispose();
+        drawBrush.Dispose();
         }
     }

@@ -55,10 +55,12 @@ public class Ctrl : Control
 		{
 			StringFormat fmt = null;
 			Graphics g = args.Graphics;
+			Pen pen = new Pen(this.ForeColor);
+			SolidBrush brush = new SolidBrush(this.ForeColor);
 
 			/* Draw the borderline */
 			g.DrawRectangle(
-				new Pen(this.ForeColor),
+				pen,
 				0, 0, this.Size.Width - 1, this.Size.Height - 1
 				);
 
@@ -70,10 +72,13 @@ public class Ctrl : Control
 			g.DrawString(
 				this.Text,
 				this.Font,
-				new SolidBrush(this.ForeColor),
+				brush,
 				new RectangleF(new Point(0, 0), (SizeF)this.Size),
 				fmt
 				);
+			pen.Dispose();
+			brush.Dispose();
+			fmt.Dispose();
 			
 			/* Give the parent a chance to draw as well */
 			base.OnPaint (args);

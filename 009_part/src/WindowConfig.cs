@@ -83,16 +83,17 @@ public class WindowConfig : System.Configuration.IConfigurationSectionHandler
                         }
                         catch (Exception e)
                         {
+                            throw;
                         }
                     }
 
-                    // An exception while building controls is swallowed by the inner catch, so the
-                    // form is still returned with whatever controls were added before the failure.
+                    // An exception while building controls reaches the caller instead of a partly
+                    // built form.
                     return myForm;
                 }
                 catch (Exception e)
                 {
-                    return null;
+                    throw;
                 }
             }
         }

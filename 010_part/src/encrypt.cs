@@ -32,7 +32,7 @@ public class SimpleEncryption
         key_index = 0;
         for (i = 0; i < bData.Length; i++)
         {
-            strBuilder.Append( (char)Module.Decrypt((sbyte)bData[i], (sbyte)strKey[key_index]) );
+            strBuilder.Append( (char)(byte)Module.Decrypt((sbyte)bData[i], (sbyte)strKey[key_index]) );
             key_index++;
             if (key_index == strKey.Length) key_index = 0; // wrap at end of key
         }

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 
 struct StringArray
 {
-    public int strings;
+    public nint strings;
     public int count;
 }
 
@@ -14,13 +14,13 @@ unsafe class Module
     static void Main(string[] args)
     {
         // Windows keeps the Application log's key; Mono's registry starts without it.
-        Registry.LocalMachine.CreateSubKey(EVENTLOG_APPLICATION);
+        Registry.LocalMachine.CreateSubKey(EVENTLOG_APPLICATION).Close();
         Register("014_part", typeof(Module).Assembly.Location);
         StringArray array;
         ushort** strings = (ushort**)@new((uint)(args.Length * sizeof(ushort*)));
         for (int i = 0; i < args.Length; i++)
             strings[i] = (ushort*)Marshal.StringToHGlobalUni(args[i]);
-        array.strings = (int)strings;
+        array.strings = (nint)strings;
         array.count = args.Length;
         fixed (char* source = "014_part")
         {
@@ -55,14 +55,12 @@ unsafe class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();
     public static unsafe int GetCount(StringArray* array) {
-        // Reads the int at byte offset 4 as the count; the layout assumes a 32-bit pointer at
-        // offset 0.
-        int count = *(int*)((nint)array+4);
+        // Reads the int after the pointer at offset 0 as the count.
+        int count = *(int*)((nint)array+sizeof(nint));
         return count;
     }
     public static unsafe ushort** GetStrings(StringArray* array) {
-        int strings = *(int*)array;
-        // Casting through int truncates pointers in a 64-bit process.
+        nint strings = *(nint*)array;
         return (ushort**)strings;
     }
 
@@ -94,7 +92,9 @@ public static void Register(string srcName, string srcPath)
                     what TYPES of events we call (informational, err, warning) */
                 int valueThree = TypesSupported;
                 appEventlog.SetValue("TypesSupported", valueThree);
+                appEventlog.Close();
             }
+            sourceKey.Close();
         }
     }
     catch (Exception err) {
@@ -126,8 +126,10 @@ public static void Register(string srcName, string srcPath)
                 /*writable=*/true);
             // A missing Application key means there is nothing to remove, so the method returns
             // quietly.
-            if (appEventlog != null)
+            if (appEventlog != null) {
                 appEventlog.DeleteSubKey(srcName);
+                appEventlog.Close();
+            }
         }
         catch (Exception err) {
             error = err;

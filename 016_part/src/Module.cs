@@ -119,9 +119,9 @@ partial class Module
          f = new FileInfo("exceptions.cpp");
       }
       catch (Exception) {}
-      // f stays null if the FileInfo constructor threw, because its exception is swallowed above.
-      if (f != null) {
-         // Length throws FileNotFoundException when the file does not exist.
+      // f stays null if the FileInfo constructor threw, because its exception is swallowed above;
+      // a missing file has no Length to print.
+      if (f != null && f.Exists) {
          long size = f.Length;
          Console.WriteLine("{0} is {1} bytes", f.Name, size);
       }

@@ -48,16 +48,16 @@ class Factorial
     }
 
     /// <summary>
-    /// Accepts only 1 to 24; larger values would overflow or fail elsewhere, and zero or negatives
-    /// are rejected too.
+    /// Accepts only 1 to 20; 21! and above overflow a long, and zero or negatives are rejected
+    /// too.
     /// </summary>
     public Factorial(long v)
     {
-        if (v > 24) {
-            throw new ArgumentException("parameter must be between 1 and 24");
+        if (v > 20) {
+            throw new ArgumentException("parameter must be between 1 and 20");
         }
         if (v <= 0) {
-            throw new ArgumentException("parameter must be between 1 and 24");
+            throw new ArgumentException("parameter must be between 1 and 20");
         }
         m_value = v;
         evt = new ManualResetEvent (false);

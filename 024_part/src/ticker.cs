@@ -8,11 +8,12 @@ internal class Module {
     {
         System.Timers.Timer timer = default(System.Timers.Timer);
         timer = new System.Timers.Timer(1.0E+3);
-        timer.Elapsed += new System.Timers.ElapsedEventHandler(new Ticker().Tick);
+        Ticker ticker = new Ticker();
+        timer.Elapsed += new System.Timers.ElapsedEventHandler(ticker.Tick);
         // Elapsed runs on thread-pool threads while Main sleeps, so five seconds at a 1000 ms
         // interval prints about four or five ticks.
         timer.Start(); System.Threading.Thread.Sleep(5000); timer.Stop();
-        timer.Elapsed -= new System.Timers.ElapsedEventHandler(new Ticker().Tick); return 0;
+        timer.Elapsed -= new System.Timers.ElapsedEventHandler(ticker.Tick); return 0;
     }
 }
 internal class Ticker {

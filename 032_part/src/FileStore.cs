@@ -28,7 +28,7 @@ public class FileStore
 				// listed.
 				return File.OpenText(current.Name);
 			}
-			catch(Exception)
+			catch(IndexOutOfRangeException)
 			{
 				int count = info.Length;
 

@@ -17,17 +17,17 @@ class Factorial
     
     public Factorial( long v)
     {
-        // Values outside 1 to 24 are rejected before any work starts.
-        if (v > 24)     
+        // Values outside 1 to 20 are rejected before any work starts; 21! overflows a long.
+        if (v > 20)     
         {
             throw new ArgumentException(
-                    "parameter must be between 1 and 24" );
+                    "parameter must be between 1 and 20" );
         }
 
         if (v <= 0)     
         {
             throw new ArgumentException(
-                    "parameter must be between 1 and 24" );
+                    "parameter must be between 1 and 20" );
         }
 
         m_value = v;

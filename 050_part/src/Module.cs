@@ -25,7 +25,13 @@ class Module
         }
         var b = fn.EndInvoke(ar);
         p.Hide();
-        // Takes the last entry of the ordered list; an empty folder leaves no entry to take.
+        // An empty folder leaves no entry to take.
+        if (b.Items.Length == 0)
+        {
+            Console.WriteLine("{0} holds no files", args[1]);
+            return 0;
+        }
+        // Takes the last entry of the ordered list.
         var l = b.Items[b.Items.Length - 1];
         var s = l.Length;
         Console.WriteLine(@"{0}\{1} is {2}", l.DirectoryName, l.Name, s);

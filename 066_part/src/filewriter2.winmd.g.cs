@@ -4,11 +4,11 @@ using System.Runtime.InteropServices;
 using StreamWriter = System.IO.StreamWriter;
 
 internal struct FileWriter3 {
-    private int handle;
+    private IntPtr handle;
 }
 
 internal struct FileWriter {
-    private int handle;
+    private IntPtr handle;
 }
 
 internal unsafe static class Module {
@@ -27,24 +27,24 @@ internal unsafe static class Module {
     public static FileWriter3* Native(FileWriter3* _this) {
         GCHandle handle = GCHandle.Alloc(null);
         IntPtr pointer = GCHandle.ToIntPtr(handle);
-        *(int*)_this = pointer.ToInt32();
+        *(IntPtr*)_this = pointer;
         return _this;
     }
 
     public static void Finit(FileWriter3* _this) {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)_this));
+        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
         handle.Free();
-        *(int*)_this = 0;
+        *(IntPtr*)_this = IntPtr.Zero;
     }
 
     public static FileWriter3* Native(FileWriter3* _this, StreamWriter _StreamWriter) {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)_this));
+        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
         handle.Target = _StreamWriter;
         return _this;
     }
 
     public static StreamWriter ToStreamWriter(FileWriter3* _this) {
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)_this));
+        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
         object target = handle.Target;
         return (StreamWriter)target;
     }

@@ -99,7 +99,7 @@ class Module
 				count=int.Parse(args[3], NumberStyles.HexNumber);
 
 			FileName=Path.GetFullPath(FileName);
-			fs=File.Open(FileName, FileMode.Open);
+			fs=File.Open(FileName, FileMode.Open, FileAccess.Read);
 			
 		}
 		catch (Exception e)
@@ -150,7 +150,9 @@ class Module
 		} 
 		catch (Exception e)
 		{
+			Console.WriteLine(e.Message);
 			Usage();
+			return 1;
 		}
 		finally
 		{

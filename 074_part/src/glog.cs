@@ -71,7 +71,13 @@ class Module
 		// EndInvoke may be called once only and the callback calls it: take the files it logged.
 		while ((sf=Logger.Files)==null) System.Threading.Thread.Sleep(10);
 		p.Hide();
-		// Takes the last item of the sorted list; an empty folder would make this index minus one.
+		// An empty folder leaves no item to take.
+		if (sf.Items.Length==0)
+		{
+			Console.WriteLine("{0} holds no files",directory);
+			return 0;
+		}
+		// Takes the last item of the sorted list.
 		fi=sf.Items[sf.Items.Length-1];
 		long size=fi.Length;
 		Console.WriteLine("{0}\\{1} is {2}",fi.DirectoryName,fi.Name,size);
@@ -102,18 +108,24 @@ class Logger
 		
 		gf=(GetFiles)a.AsyncDelegate;
 
-		dr=gf.EndInvoke(ar);
-		// Walks back from the end over at most five items; the i>=0 test stops early when fewer
-		// than five files exist.
-		for (i = dr.Items.Length - 1; i > dr.Items.Length -6 && i>=0; --i)
+		try
 		{
-			d = (FileInfo)dr.Items[i];
-			long len=d.Length;
-			sw.WriteLine("{0}\\{1} is {2}",d.DirectoryName,d.Name,len);
+			dr=gf.EndInvoke(ar);
+			// Walks back from the end over at most five items; the i>=0 test stops early when fewer
+			// than five files exist.
+			for (i = dr.Items.Length - 1; i > dr.Items.Length -6 && i>=0; --i)
+			{
+				d = (FileInfo)dr.Items[i];
+				long len=d.Length;
+				sw.WriteLine("{0}\\{1} is {2}",d.DirectoryName,d.Name,len);
+			}
 		}
-		
-		// Closing here ends the results file, since the caller dropped its reference.
-		sw.Close();
+		finally
+		{
+			// Closing here ends the results file, since the caller dropped its reference; it is
+			// closed even when the search failed.
+			sw.Close();
+		}
 		Files=dr;
 	}
 

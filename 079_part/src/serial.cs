@@ -84,7 +84,7 @@ class Module
 	 s = null;
 	 try
 	 {
-		 s = File.Open("data.xml",FileMode.Open);
+		 s = File.Open("data.xml",FileMode.Open,FileAccess.Read);
 		 f = new SoapFormatter();
 		 d = (Del)f.Deserialize(s);
 	 }  

@@ -118,7 +118,11 @@ internal class Module
         // The binder is set only before deserializing; any type name other than MyFile's full name
         // is rejected.
         format.Binder = new MyFileBinder();
-        file = format.Deserialize(fin) as MyFile;
+        try {
+            file = format.Deserialize(fin) as MyFile;
+        } finally {
+            fin.Close();
+        }
         // The stream reopened by the restoring constructor starts at position 0, so the whole text
         // is read back.
         sr = new StreamReader(file.GetStream());

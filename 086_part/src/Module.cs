@@ -38,8 +38,9 @@ class Module
         foreach (DataRelation rel in dt.ChildRelations) {
             Console.WriteLine ("{0}relation: {1} table: {2}", indent, rel.RelationName, rel.ChildTable.TableName);
             // Child tables are dumped before this table's rows, each level indented by one more
-            // tab.
-            Module.DumpTable (rel.ChildTable, "\t" + indent);
+            // tab; a relation of the table to itself is not dumped again.
+            if (rel.ChildTable != dt)
+                Module.DumpTable (rel.ChildTable, "\t" + indent);
         }
         Console.WriteLine ("{0}Rows:", indent);
         foreach (DataRow dr in dt.Rows) {
