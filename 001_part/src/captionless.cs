@@ -16,7 +16,7 @@ class Module
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern uint _WinMainCRTStartup();
 
-    public static unsafe int WinMain(uint i0, uint i1, sbyte *i2, int i3)
+    public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte *lpCmdLine, int nCmdShow)
         {
         Application.Run(new CaptionlessForm());
 
@@ -74,13 +74,10 @@ class CaptionlessForm : Form
         var g = args.Graphics;
 
         // Measure string.
-        SizeF strSize = g.MeasureString(DrawString, drawFont);
-        SizeF size = strSize;
+        SizeF size = g.MeasureString(DrawString, drawFont);
 
         // Draw string.
-        var r = ClientRectangle;
-        RectangleF rf = r;
-        RectangleF rLocation = rf;
+        RectangleF rLocation = ClientRectangle;
         // Half the spare width goes on each side, which centres the line horizontally.
         rLocation.X += (rLocation.Width - size.Width) / 2;
         // Placing the top one text height above the middle ends the first line at the centre. With
@@ -93,13 +90,10 @@ class CaptionlessForm : Form
         DrawString = "Press Alt-F4 to close";
 
         // Measure string.
-        strSize = g.MeasureString(DrawString, drawFont);
-        size = strSize;
+        size = g.MeasureString(DrawString, drawFont);
 
         // Draw string.
-        r = ClientRectangle;
-        rf = r;
-        rLocation = rf;
+        rLocation = ClientRectangle;
         rLocation.X += (rLocation.Width - size.Width) / 2;
         // Placing the top one height below the middle leaves a gap of one line under the first
         // line. With the same numbers, Y is 118.
