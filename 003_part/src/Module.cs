@@ -8,13 +8,13 @@ internal class Module
 
     public static int main()
     {
-        System.Collections.IDictionaryEnumerator e2;
+        System.Collections.IDictionaryEnumerator e;
         System.Resources.ResourceReader r = null;
         System.Reflection.Assembly a = null;
         System.Resources.ResourceManager rm;
         System.IO.Stream s = null;
         r = null;
-        e2 = null;
+        e = null;
         string k, v;
         k = v = null;
         rm = null;
@@ -26,13 +26,13 @@ internal class Module
         s = a.GetManifestResourceStream("data.resources");
         r = new System.Resources.ResourceReader(s);
         Console.WriteLine("data.resources contains:");
-        e2 = r.GetEnumerator();
-        while (e2.MoveNext())
+        e = r.GetEnumerator();
+        while (e.MoveNext())
         {
             // The casts assume every entry in the table is a string; a non-string value would
             // throw InvalidCastException here.
-            k = (string)e2.Key ;
-            v = (string)e2.Value ;
+            k = (string)e.Key ;
+            v = (string)e.Value ;
             Console.WriteLine("{0}={1}", k, v);
         }
         r.Close();
