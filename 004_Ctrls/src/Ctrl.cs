@@ -73,7 +73,7 @@ public class Ctrl : Control
 				this.Text,
 				this.Font,
 				brush,
-				new RectangleF(new Point(0, 0), (SizeF)this.Size),
+				new RectangleF(new Point(0, 0), this.Size),
 				fmt
 				);
 			pen.Dispose();
