@@ -11,7 +11,7 @@ internal class Module
     }
 
     [STAThread]
-    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003) 
+    public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte* lpCmdLine, int nCmdShow) 
     {
         // The target opens beside the source, which Run shows at the default place.
         new DropTarget { StartPosition = FormStartPosition.Manual, Left = 330, Top = 22 }.Show();

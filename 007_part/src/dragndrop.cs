@@ -31,14 +31,11 @@ class DropTarget : Form
 
                 if (s != null)
                 {
-                        Point pf, pt;
                         g = CreateGraphics();
                         Point mypoint = new Point(args.X, args.Y);
                         // The drag coordinates are in screen space and must be converted so the
                         // text lands where it was dropped.
-                        pf = PointToClient(mypoint);
-                        pt = pf;
-                        mypoint = pt;
+                        mypoint = PointToClient(mypoint);
                         g.DrawString(s, Font, Brushes.Black, mypoint.X, mypoint.Y);
                         // A Graphics from CreateGraphics must be disposed here; nothing else
                         // releases it.
@@ -69,23 +66,16 @@ class DragSource : Form
 
                 s = "Drag from this window to the target window";
 
-                SizeF sizef1, sizef2;
-                sizef2 = default(SizeF);
-
                 Rectangle r = ClientRectangle;
 
-                sizef1 = g.MeasureString(s, Font);
-                sizef2 = sizef1;
+                SizeF size = g.MeasureString(s, Font);
 
-                RectangleF rectf1, rectf2;
-                rectf2 = (RectangleF) r ;
-
-                rectf1 = rectf2;
+                RectangleF rect = r;
                 // The text is centred in the client area: a 300 wide area and 200 wide text give
                 // an X offset of 50.
-                rectf1.X += (rectf1.Width - sizef2.Width) / 2;
-                rectf1.Y += (rectf1.Height - sizef2.Height) / 2;
-                rectf1.Size = sizef2;
-                g.DrawString(s, Font, Brushes.Black, rectf1);
+                rect.X += (rect.Width - size.Width) / 2;
+                rect.Y += (rect.Height - size.Height) / 2;
+                rect.Size = size;
+                g.DrawString(s, Font, Brushes.Black, rect);
         }
 }
