@@ -13,7 +13,7 @@ class Module
 
     [MethodImpl (MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig) ]
     [SuppressUnmanagedCodeSecurity]public static extern UInt32 _WinMainCRTStartup ();  
-    public static unsafe Int32 WinMain (UInt32 __unnamed000, UInt32 __unnamed001, SByte* __unnamed002, Int32 __unnamed003) 
+    public static unsafe Int32 WinMain (UInt32 hInstance, UInt32 hPrevInstance, SByte* lpCmdLine, Int32 nCmdShow) 
     {
         // Runs the message loop until the form closes; the process exit code is then 0.
         Application.Run (new OffForm ());
