@@ -3,11 +3,8 @@ public class SimpleEncryption
     public static byte[] Encode(string strClear, string strKey)
     {
         int i, key_index;
-        byte[] bData = null;
-
-        byte[] tmp_arr = new byte[strClear.Length];
-        tmp_arr.Initialize();
-        bData = tmp_arr;
+        byte[] bData = new byte[strClear.Length];
+        bData.Initialize();
 
         key_index = 0;
 
@@ -47,9 +44,9 @@ internal class Module
 {
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static sbyte Encrypt(sbyte p0, sbyte p1) { return (sbyte)(p0 ^ p1); }
+    public static sbyte Encrypt(sbyte clear, sbyte key) { return (sbyte)(clear ^ key); }
 
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static sbyte Decrypt(sbyte p0, sbyte p1) { return (sbyte)(p0 ^ p1); }
+    public static sbyte Decrypt(sbyte data, sbyte key) { return (sbyte)(data ^ key); }
 }
