@@ -12,7 +12,7 @@ unsafe class Module
         Deinitialize(&d);
     }
     [System.Runtime.InteropServices.DllImport("Kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern ushort* GetEnvironmentStringsW();
-    [System.Runtime.InteropServices.DllImport("Kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern int FreeEnvironmentStringsW(ushort* p0);
+    [System.Runtime.InteropServices.DllImport("Kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern int FreeEnvironmentStringsW(ushort* environmentBlock);
     [System.Runtime.InteropServices.DllImport("MSVCRT.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, ExactSpelling = false)][System.Security.SuppressUnmanagedCodeSecurity()] public static extern uint _mainCRTStartup();
     public static EnvVars* Initialize(EnvVars* d)
     {
@@ -23,9 +23,9 @@ unsafe class Module
         d->count = 0;
         // An empty character where an entry would start is the block's final terminator, so an
         // empty block gives count 0.
-        while ((int)(*ptr) != 0)
+        while (*ptr != 0)
         {
-            while ((int)(*ptr) != 0)
+            while (*ptr != 0)
             {
                 ptr++;
             }
@@ -33,7 +33,7 @@ unsafe class Module
             ptr++;
             d->count += 1;
         }
-        return (EnvVars*)(d);
+        return d;
     }
     public static void Deinitialize(EnvVars* d)
     {
@@ -43,29 +43,27 @@ unsafe class Module
     }
     public static string[] GetEnvStrings(EnvVars* d)
     {
-        string[] strings = (string[])(null);
+        string[] strings;
         ushort* ptr = (ushort*)(d->envIntPtr);
-        string[] result = (string[])(null);
         strings = new string[d->count];
         for (int i = 0; i < d->count; i++)
         {
             // The string constructor copies up to the NUL, so the strings stay valid after the
             // block is freed.
             strings[i] = new string((char*)(ptr));
-            while ((int)(*ptr) != 0)
+            while (*ptr != 0)
             {
                 ptr++;
             }
             ptr++;
         }
-        result = (string[])(strings);
-        return (string[])(result);
+        return strings;
     }
     public static void DumpStrings(string[] s)
     {
-        for (int i = 0; i < (s.Length); i++)
+        for (int i = 0; i < s.Length; i++)
         {
-            System.Console.WriteLine((string)(s[i]));
+            System.Console.WriteLine(s[i]);
         }
     }
 }
