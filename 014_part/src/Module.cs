@@ -37,20 +37,20 @@ unsafe class Module
     [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
     [return:MarshalAs(UnmanagedType.U1)]
-    public static extern unsafe bool DeregisterEventSource(uint p0);
+    public static extern unsafe bool DeregisterEventSource(uint hEventLog);
     [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
     [return:MarshalAs(UnmanagedType.U1)]
-    public static extern unsafe bool ReportEventW(uint p0, ushort p1, ushort p2, ushort p3, void* p4, ushort p5, uint p6, ushort** p7, void* p8);
+    public static extern unsafe bool ReportEventW(uint hEventLog, ushort wType, ushort wCategory, ushort dwEventID, void* lpUserSid, ushort wNumStrings, uint dwDataSize, ushort** lpStrings, void* lpRawData);
     [DllImport("advapi32.dll",SetLastError=true,CharSet=CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint RegisterEventSourceW(ushort* p0, ushort* p1);
+    public static extern unsafe uint RegisterEventSourceW(ushort* lpUNCServerName, ushort* lpSourceName);
     [DllImport("msvcrt.dll")]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* @new(uint p0);
+    public static extern unsafe void* @new(uint size);
     [DllImport("msvcrt.dll")]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void delete(void* p0);
+    public static extern unsafe void delete(void* ptr);
     [DllImport("msvcrt.dll",CharSet=CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();
@@ -67,7 +67,7 @@ unsafe class Module
 public static void Register(string srcName, string srcPath)
 {
     RegistryKey appEventlog;
-    RegistryKey? sourceKey = null;
+    RegistryKey sourceKey = null;
 
     var valueOne="EventMessageFile";
     // The flags are distinct bits, so OR-ing them gives 1 | 2 | 4 = 7, stored as a DWORD under
@@ -75,7 +75,7 @@ public static void Register(string srcName, string srcPath)
     var TypesSupported = EVENTLOG_TYPE_ERROR | EVENTLOG_TYPE_WARNING | EVENTLOG_TYPE_INFORMATION;
 
     appEventlog = null;
-    Exception error = (null) as Exception;
+    Exception error = null;
     try {
         // Opening for write needs administrative rights; on denial the exception is caught below
         // and printed, so registration fails without reaching the caller.
@@ -117,9 +117,9 @@ public static void Register(string srcName, string srcPath)
 
     public static void Unregister(string srcName)
     {
-        RegistryKey? appEventlog = null;
+        RegistryKey appEventlog = null;
 
-        Exception error = (null) as Exception;
+        Exception error = null;
         try {
             appEventlog = Registry.LocalMachine.OpenSubKey(
                 EVENTLOG_APPLICATION,
