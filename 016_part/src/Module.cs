@@ -27,12 +27,10 @@ partial class Module
 
    public static void g()
    {
-      Exception e = null;
       try {
          f();
       }
-      catch (Exception e1) {
-         e = e1;
+      catch (Exception e) {
          throw new Exception("exception thrown in g()", e);
       }
    }
@@ -42,7 +40,6 @@ partial class Module
    }
 
    public static void Test(Object o) {
-      Exception e = null;
       try {
          try {
             if (o == null) throw new NullReferenceException();
@@ -51,8 +48,7 @@ partial class Module
             // outer catch, which reports its runtime type.
             ThrowException();
          }
-      } catch (Exception e1) {
-         e = e1;
+      } catch (Exception e) {
          Console.WriteLine("Caught an {0}", e.GetType().ToString());
       }
    }
@@ -61,15 +57,11 @@ partial class Module
    {
       StreamReader sr = null;
       FileInfo f = null;
-      FileNotFoundException eFileNF = null;
-      Object e1 = null;
-      Exception e = null;
 
       try {
          g();
       }
-      catch (Exception e2) {
-         e = e2;
+      catch (Exception e) {
          // Walks the InnerException chain outward to inward, printing g()'s message first and then
          // f()'s; the loop ends when the innermost exception has no inner one.
          while (e != null) {
@@ -83,8 +75,7 @@ partial class Module
          try {
             sr = File.OpenText("file_does_not_exist.txt");
          }
-         catch (FileNotFoundException e3) {
-            eFileNF = e3;
+         catch (FileNotFoundException eFileNF) {
             Console.WriteLine("cannot find file");
             // Wrapping keeps the FileNotFoundException reachable as InnerException while the outer
             // handler catches the new Exception.
@@ -96,8 +87,7 @@ partial class Module
             // original type rather than a wrapper.
             throw;
          }
-      } catch (Exception e5) {
-         e = e5;
+      } catch (Exception e) {
          Console.WriteLine("Caught exception {0}", e.GetType().ToString());
       }
 
@@ -105,13 +95,12 @@ partial class Module
       try {
          throw (Exception)(object)42;
       }
-      catch (Exception e6) {
+      catch (Exception e) {
          // A non-Exception value thrown from other code reaches managed catch blocks wrapped in
          // RuntimeWrappedException; unwrapping it lets the original value print instead of the
          // wrapper.
-         Object e7 = e6 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)e6).WrappedException : e6;
-         e1 = e7;
-         Console.WriteLine("caught {0}", e1.ToString());
+         Object o = e is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)e).WrappedException : e;
+         Console.WriteLine("caught {0}", o.ToString());
       }
 
       Console.WriteLine("Use class that can throw exceptions from the ctor:");
@@ -140,9 +129,8 @@ partial class Module
             sr = File.OpenText("file_does_not_exist.txt");
             Console.WriteLine(sr.ReadToEnd());
          }
-         catch (FileNotFoundException e8)
+         catch (FileNotFoundException eFileNF)
          {
-            eFileNF = e8;
             Console.WriteLine("cannot find file");
             throw new Exception("cannot process file", eFileNF);
          }
