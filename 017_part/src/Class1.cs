@@ -68,11 +68,11 @@ class Factorial
         long val = 1;
         // The constructor stores the operand in m_value, which this method then overwrites with
         // the result.
-        long num = m_value;
+        long operand = m_value;
         m_value = 0;
 
         // Example: an operand of 5 gives 1*2*3*4*5 = 120.
-        for (int i = 1; i <= num; i++ ) {
+        for (int i = 1; i <= operand; i++ ) {
             val *= i;
         }
         m_value = val;
