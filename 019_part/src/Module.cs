@@ -7,7 +7,7 @@ internal class Module
         return WinMain(0, 0, null, 0);
     }
 
-    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
     {
         // Blocks, running the message loop until the form closes.
         Application.Run(new ResForm());
