@@ -6,8 +6,7 @@ internal class Module {
 
     public static int main()
     {
-        System.Timers.Timer timer = default(System.Timers.Timer);
-        timer = new System.Timers.Timer(1.0E+3);
+        System.Timers.Timer timer = new System.Timers.Timer(1000);
         Ticker ticker = new Ticker();
         timer.Elapsed += new System.Timers.ElapsedEventHandler(ticker.Tick);
         // Elapsed runs on thread-pool threads while Main sleeps, so five seconds at a 1000 ms
@@ -20,7 +19,7 @@ internal class Ticker {
     public void Tick(object sender, System.Timers.ElapsedEventArgs e)
     {
         // SignalTime is when the timer raised Elapsed, not when this handler ran.
-        System.DateTime time = default(System.DateTime); System.DateTime copy = default(System.DateTime); System.DateTime signalTime = e.SignalTime; copy = signalTime; time = copy;
+        System.DateTime time = e.SignalTime;
         System.Console.WriteLine("Tick: {0}", time);
     }
 }
