@@ -33,9 +33,8 @@ internal class Data : ContextBoundObject
 {
 	public void Proc ()
 	{
-		DateTime d1, d2;
-		d2 = d1 = DateTime.Now;
-		Console.WriteLine (d1);
+		DateTime now = DateTime.Now;
+		Console.WriteLine (now);
 		Thread.Sleep (1000);
 	}
 }
