@@ -57,9 +57,7 @@ partial class Module
   public static int main()
   {
     MyResourceHolder holder = null;
-    ObjectDisposedException odx;
     IDisposable ID = null;
-    odx = null;
 
     holder = new MyResourceHolder();
     try {
@@ -67,7 +65,7 @@ partial class Module
     }
     finally {
       Console.WriteLine("Disposing object");
-      ID = (IDisposable) holder;
+      ID = holder;
       ID.Dispose();
     }
 
@@ -79,8 +77,7 @@ partial class Module
       holder.DoSomething();
     }
     catch (ObjectDisposedException x) {
-      odx = x;
-      Console.WriteLine("Object disposed {0}", odx.Message);
+      Console.WriteLine("Object disposed {0}", x.Message);
     }
     holder = null;
     // normal return
