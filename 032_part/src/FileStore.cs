@@ -17,7 +17,7 @@ public class FileStore
 			DirectoryInfo dir = null;
 			FileInfo[] info;
 			FileInfo current;
-			string ex;
+			string message;
 			dir = new DirectoryInfo(Environment.CurrentDirectory) ;
 			info = dir.GetFiles();
 			
@@ -32,8 +32,8 @@ public class FileStore
 			{
 				int count = info.Length;
 
-				ex = String.Format("i should be less than {0}",count);
-				throw new ArgumentOutOfRangeException("i",i, ex);
+				message = String.Format("i should be less than {0}",count);
+				throw new ArgumentOutOfRangeException("i",i, message);
 			}
 		}
 	}
