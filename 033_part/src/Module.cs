@@ -16,14 +16,12 @@ internal class Module
 	SuppressUnmanagedCodeSecurityAttribute]
 	public static extern uint _WinMainCRTStartup();
 
-	public unsafe static int WinMain(uint __unnamed000, uint __unnamed001, sbyte * __unnamed002, uint __unnamed003)
+	public unsafe static int WinMain(uint hInstance, uint hPrevInstance, sbyte * lpCmdLine, uint nCmdShow)
 	{
 		System.Windows.Forms.Form form = null;
 		string heightText, widthText, backColorName;
 		System.Drawing.Color backColor;
 		System.Configuration.AppSettingsReader settingsReader = null;
-		System.Drawing.Color colorCopy;
-		System.Drawing.Color formColor;
 		backColorName = null;
 		widthText = null;
 		heightText = null;
@@ -32,9 +30,7 @@ internal class Module
 		backColorName = System.Configuration.ConfigurationSettings.AppSettings["BackColor"];
 		// An unrecognised name still yields a Color, with all ARGB components zero.
 		backColor = System.Drawing.Color.FromName(backColorName);
-		colorCopy = backColor;
-		formColor = colorCopy;
-		form.BackColor = formColor;
+		form.BackColor = backColor;
 		widthText = System.Configuration.ConfigurationSettings.AppSettings["Width"];
 		// Int32.Parse throws if the setting is missing, non-numeric or outside Int32 range, so the
 		// window never opens.
