@@ -10,9 +10,7 @@ internal class Module
 
   public static String GetDate()
   {
-    System.DateTime dt = System.DateTime.Now;
-    System.DateTime now;
-    now = dt;
+    System.DateTime now = System.DateTime.Now;
     // Format follows the current culture, so the text differs between machines.
     return now.ToString();
   }
