@@ -24,13 +24,13 @@ class Module
       T = null;
 
       S = "Hello";
-      Ty = (S.GetType());
+      Ty = S.GetType();
       A = new System.Type[0];
       // An empty Type array selects the parameterless ToUpper overload; passing null instead would
       // throw because the argument is rejected.
       M = Ty.GetMethod("ToUpper", A);
       // Null arguments match the zero-parameter overload; the instance S is the target.
-      T = ((string)(M.Invoke(S, null)));
+      T = (string)M.Invoke(S, null);
       System.Console.WriteLine(T);
 
       return 0;
