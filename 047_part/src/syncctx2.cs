@@ -39,10 +39,8 @@ class Data
 	System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 	public void Proc()
 	{
-		DateTime t,tt;
 		DateTime now = DateTime.Now;
-		tt =t= now;
-		Console.WriteLine(t);
+		Console.WriteLine(now);
 		// Sleeping inside the lock spaces printed lines a second apart.
 		Thread.Sleep( 1000 );
 	}
