@@ -6,8 +6,8 @@ internal class Module
         new DelF(s.f)(1);
         new DelG(s.g)();
         TypeUnsafe u;
-        c(&u, 2);
-        d(&u);
+        f(&u, 2);
+        g(&u);
     }
     /// <summary>
     /// Declared with no body: MethodImplOptions.Unmanaged binds it to native code, and PreserveSig
@@ -15,10 +15,10 @@ internal class Module
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static extern unsafe void delete(void* p0);
+    public static extern unsafe void delete(void* ptr);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public static extern unsafe void* @new(uint p0);
+    public static extern unsafe void* @new(uint size);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public static extern uint _mainCRTStartup();
@@ -26,17 +26,17 @@ internal class Module
     /// Takes a raw TypeUnsafe pointer it never reads, matching the shape of TypeSafe.f plus the
     /// pointer argument.
     /// </summary>
-    public static unsafe void c(TypeUnsafe* e, int i)
+    public static unsafe void f(TypeUnsafe* pThis, int i)
     {
         System.Console.WriteLine("f called with {0}", i);
     }
-    public static unsafe void d(TypeUnsafe* e)
+    public static unsafe void g(TypeUnsafe* pThis)
     {
         System.Console.WriteLine("g called");
     }
 }
 /// <summary>
-/// The native class behind c and d; they take its address and read nothing from it.
+/// The native class behind f and g; they take its address and read nothing from it.
 /// </summary>
 internal struct TypeUnsafe { }
 internal class TypeSafe
