@@ -23,18 +23,17 @@ class Module
             // background scan completes.
             p.Increment();
         }
-        var b = fn.EndInvoke(ar);
+        var sorted = fn.EndInvoke(ar);
         p.Hide();
         // An empty folder leaves no entry to take.
-        if (b.Items.Length == 0)
+        if (sorted.Items.Length == 0)
         {
             Console.WriteLine("{0} holds no files", args[1]);
             return 0;
         }
         // Takes the last entry of the ordered list.
-        var l = b.Items[b.Items.Length - 1];
-        var s = l.Length;
-        Console.WriteLine(@"{0}\{1} is {2}", l.DirectoryName, l.Name, s);
+        var largest = sorted.Items[sorted.Items.Length - 1];
+        Console.WriteLine(@"{0}\{1} is {2}", largest.DirectoryName, largest.Name, largest.Length);
         return 0;
     }
 }
