@@ -25,7 +25,7 @@ class Module {
   }
 
   public static unsafe int
-  WinMain (uint __unnamed000,uint __unnamed001,sbyte* __unnamed002,int __unnamed003)
+  WinMain (uint hInstance,uint hPrevInstance,sbyte* lpCmdLine,int nCmdShow)
   {
     Application.Run (new RestrictedSize ());
     return 0;
