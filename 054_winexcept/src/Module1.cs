@@ -17,7 +17,7 @@ namespace winexcept
             // exception thrown by an event handler on this thread is then passed to Handler
             // instead of ending the process.
             Application.ThreadException += new ThreadExceptionEventHandler(MyForm.Handler);
-            Application.Run((Form)new MyForm());
+            Application.Run(new MyForm());
             return 0;
         }
 
