@@ -31,7 +31,7 @@ class Module {
     [MethodImplAttribute(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
     public static extern UInt32 _WinMainCRTStartup();
 
-    public static unsafe Int32 WinMain(UInt32 __unnamed000, UInt32 __unnamed001, SByte* __unnamed002, Int32 __unnamed003) {
+    public static unsafe Int32 WinMain(UInt32 hInstance, UInt32 hPrevInstance, SByte* lpCmdLine, Int32 nCmdShow) {
         Application.Run(new TestForm());
 
         return 0;
