@@ -1,9 +1,8 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using StreamWriter = System.IO.StreamWriter;
 
-internal struct FileWriter3 {
+internal struct GcRoot {
     private IntPtr handle;
 }
 
@@ -24,44 +23,43 @@ internal unsafe static class Module {
     public static extern uint _mainCRTStartup();
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static FileWriter3* Native(FileWriter3* _this) {
+    public static GcRoot* Ctor(GcRoot* _this) {
         GCHandle handle = GCHandle.Alloc(null);
         IntPtr pointer = GCHandle.ToIntPtr(handle);
         *(IntPtr*)_this = pointer;
         return _this;
     }
 
-    public static void Finit(FileWriter3* _this) {
+    public static void Finit(GcRoot* _this) {
         GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
         handle.Free();
         *(IntPtr*)_this = IntPtr.Zero;
     }
 
-    public static FileWriter3* Native(FileWriter3* _this, StreamWriter _StreamWriter) {
+    public static GcRoot* Assign(GcRoot* _this, StreamWriter writer) {
         GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
-        handle.Target = _StreamWriter;
+        handle.Target = writer;
         return _this;
     }
 
-    public static StreamWriter ToStreamWriter(FileWriter3* _this) {
+    public static StreamWriter ToStreamWriter(GcRoot* _this) {
         GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)_this);
-        object target = handle.Target;
-        return (StreamWriter)target;
+        return (StreamWriter)handle.Target;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static FileWriter* Ctor(FileWriter* i, string name) {
-        Native((FileWriter3*)i);
-        Native(((FileWriter3*)i), File.AppendText(name));
-        return i;
+    public static FileWriter* Ctor(FileWriter* _this, string name) {
+        Ctor((GcRoot*)_this);
+        Assign((GcRoot*)_this, File.AppendText(name));
+        return _this;
     }
 
-    public static void Finit(FileWriter* i) {
-        ToStreamWriter((FileWriter3*)i).Close();
-        Finit((FileWriter3*)i);
+    public static void Finit(FileWriter* _this) {
+        ToStreamWriter((GcRoot*)_this).Close();
+        Finit((GcRoot*)_this);
     }
 
-    public static void Write(FileWriter* i, string s) {
-        ToStreamWriter((FileWriter3*)i).Write(s);
+    public static void Write(FileWriter* _this, string s) {
+        ToStreamWriter((GcRoot*)_this).Write(s);
     }
 }
