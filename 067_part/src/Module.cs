@@ -11,7 +11,7 @@ System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     public static extern uint _WinMainCRTStartup();
 
-    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
     {
         // Blocks in the message loop until the form closes; the exit code is always 0.
         System.Windows.Forms.Application.Run(new MyForm());
