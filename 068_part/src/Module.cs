@@ -16,11 +16,8 @@ internal class Module {
     public static int[] CreateArray(int size)
     {
         int index;
-        int[] result = null;
-
-        int[] array = new int[size];
-        array.Initialize();
-        result = array;
+        int[] result = new int[size];
+        result.Initialize();
         // Each element holds its own index, so CreateArray(5) yields 0..4; a size of zero gives an
         // empty array and negative throws.
         for (index = result.GetLowerBound(0); index <= result.GetUpperBound(0); index++)
