@@ -42,8 +42,7 @@ class DataFile {
     }
 
     public override String ToString() {
-        String z =String.Format("DataFile based on {0}",name);
-        return z;
+        return String.Format("DataFile based on {0}",name);
     }
 }
 
