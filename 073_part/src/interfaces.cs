@@ -36,11 +36,11 @@ class PrintedDoc : IPrint
     /// and no other thread can run this method on the same document between them.
     /// </summary>
     [MethodImpl(MethodImplOptions.Synchronized)]
-    protected virtual void raise_printed(string i1)
+    protected virtual void raise_printed(string doc)
     {
         if (printed != null)
         {
-            printed(i1);
+            printed(doc);
         }
     }
     UInt32 pages;
