@@ -79,8 +79,7 @@ class Module
 		}
 		// Takes the last item of the sorted list.
 		fi=sf.Items[sf.Items.Length-1];
-		long size=fi.Length;
-		Console.WriteLine("{0}\\{1} is {2}",fi.DirectoryName,fi.Name,size);
+		Console.WriteLine("{0}\\{1} is {2}",fi.DirectoryName,fi.Name,fi.Length);
 		return 0;
 	}
 }
@@ -98,9 +97,6 @@ class Logger
 		GetFiles gf;
 		AsyncResult a=null;
 		
-		gf=(GetFiles)null;
-		dr=(SortedFiles)null;
-		d=(FileInfo)null;
 		sw=(StreamWriter)ar.AsyncState;
 		
 
@@ -115,9 +111,8 @@ class Logger
 			// than five files exist.
 			for (i = dr.Items.Length - 1; i > dr.Items.Length -6 && i>=0; --i)
 			{
-				d = (FileInfo)dr.Items[i];
-				long len=d.Length;
-				sw.WriteLine("{0}\\{1} is {2}",d.DirectoryName,d.Name,len);
+				d = dr.Items[i];
+				sw.WriteLine("{0}\\{1} is {2}",d.DirectoryName,d.Name,d.Length);
 			}
 		}
 		finally
