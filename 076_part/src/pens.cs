@@ -64,7 +64,7 @@ class Module
   /// The unused arguments only match the WinMain signature; the return value is the process exit
   /// code.
   /// </summary>
-  public unsafe static int WinMain(uint argv, uint envp, sbyte* commandLine, int iShowMode)
+  public unsafe static int WinMain(uint hInstance, uint hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
   { Application.Run(new TestForm());
     return 0; }
 }
