@@ -13,7 +13,7 @@ internal class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public static extern uint _WinMainCRTStartup();
 
-    public static unsafe int WinMain(uint __unnamed000, uint __unnamed001, sbyte* __unnamed002, int __unnamed003)
+    public static unsafe int WinMain(uint hInstance, uint hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
     {
         // Run blocks until the form closes, so the return of 0 happens only after the window is
         // gone.

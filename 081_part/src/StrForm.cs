@@ -4,60 +4,26 @@ internal class StrForm : System.Windows.Forms.Form
     // at the center of the rectangle.
     protected override void OnPaint(System.Windows.Forms.PaintEventArgs args)
     {
-        System.Drawing.Graphics g;
-        System.Drawing.Font f;
-        string s;
+        System.Drawing.Graphics g = args.Graphics;
+        string s = "Test string";
+        System.Drawing.Font f = new System.Drawing.Font("Arial", 12);
 
-        g = default(System.Drawing.Graphics);
-        g = null;
-        s = default(string);
-        s = null;
-        f = default(System.Drawing.Font);
-        f = null;
+        // Measures with the same Graphics and font that draw the text, so the size matches
+        // what DrawString lays out.
+        System.Drawing.SizeF ds = g.MeasureString(s, f);
+        System.Drawing.RectangleF dr = base.ClientRectangle;
 
-        g = args.Graphics;
-        s = "Test string";
-        f = new System.Drawing.Font("Arial", 12);
+        // Shifts the left edge by half the spare width; a 300 wide client and 80 wide text
+        // give X = 0 + (300 - 80) / 2 = 110.
+        dr.X = dr.X+(dr.Width - ds.Width)/2.0f;
+        // Same centring vertically; when the text is taller than the client area the
+        // difference is negative and Y moves above the top.
+        dr.Y = dr.Y+(dr.Height - ds.Height)/2.0f;
+        // Shrinking the layout rectangle to the measured size keeps the text block centred
+        // instead of starting at the client's top-left.
+        dr.Size = ds;
 
-        {
-            System.Drawing.Rectangle rr;
-            System.Drawing.SizeF fs;
-            System.Drawing.SizeF ds;
-            System.Drawing.RectangleF dr;
-
-            ds = default(System.Drawing.SizeF);
-            fs = default(System.Drawing.SizeF);
-            rr = default(System.Drawing.Rectangle);
-
-            // Measures with the same Graphics and font that draw the text, so the size matches
-            // what DrawString lays out.
-            fs = g.MeasureString(s, f);
-            ds = (System.Drawing.SizeF)fs;
-            rr = base.ClientRectangle;
-
-            {
-                System.Drawing.RectangleF dr_REFTMP0;
-                System.Drawing.Rectangle rr_REFTMP1;
-
-                rr_REFTMP1 = default(System.Drawing.Rectangle);
-                dr_REFTMP0 = default(System.Drawing.RectangleF);
-                rr_REFTMP1 = rr;
-                dr_REFTMP0 = (System.Drawing.RectangleF)rr_REFTMP1;
-                dr = dr_REFTMP0;
-            }
-
-            // Shifts the left edge by half the spare width; a 300 wide client and 80 wide text
-            // give X = 0 + (300 - 80) / 2 = 110.
-            dr.X = dr.X+(dr.Width - ds.Width)/2.0f;
-            // Same centring vertically; when the text is taller than the client area the
-            // difference is negative and Y moves above the top.
-            dr.Y = dr.Y+(dr.Height - ds.Height)/2.0f;
-            // Shrinking the layout rectangle to the measured size keeps the text block centred
-            // instead of starting at the client's top-left.
-            dr.Size = ds;
-
-            g.DrawString(s, f, System.Drawing.Brushes.Black, dr);
-        }
+        g.DrawString(s, f, System.Drawing.Brushes.Black, dr);
 
         // A new Font is created on every repaint, so it is disposed here to release its GDI handle
         // each time.
