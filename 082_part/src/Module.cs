@@ -1,12 +1,12 @@
 using System.Runtime.CompilerServices;
 using System.Security;
 
-unsafe struct h
+unsafe struct NarrowString
 {
     sbyte* text;
 }
 
-unsafe struct g
+unsafe struct WideString
 {
     ushort* text;
 }
@@ -15,8 +15,8 @@ unsafe class Module
 {
     static void Main()
     {
-        h narrow;
-        g wide;
+        NarrowString narrow;
+        WideString wide;
         fixed (byte* text = System.Text.Encoding.ASCII.GetBytes("A narrow string\0"))
             InitNarrowString(&narrow, (sbyte*)text);
         fixed (char* text = "A wide string")
@@ -30,29 +30,29 @@ unsafe class Module
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint = "_putws")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int _putws(ushort* p0);
+    public static extern int _putws(ushort* str);
 
     [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "puts")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int puts(sbyte* p0);
+    public static extern int puts(sbyte* str);
 
     [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "malloc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* @new(uint p0);
+    public static extern void* @new(uint size);
 
     [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "free")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void delete(void* p0);
+    public static extern void delete(void* block);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();
 
     [SpecialName]
-    public static h* InitNarrowString(h* target, sbyte* source)
+    public static NarrowString* InitNarrowString(NarrowString* target, sbyte* source)
     {
         // One extra byte holds the terminating zero, so a 3-character source allocates 4 bytes.
         var buffer = @new((uint)(NarrowLength(source) + 1));
@@ -61,14 +61,14 @@ unsafe class Module
         return target;
     }
 
-    public static void FreeNarrowString(h* text)
+    public static void FreeNarrowString(NarrowString* text)
     {
         // Only the buffer is released here, not the memory holding text.
         delete(*(void**)text);
     }
 
     [SpecialName]
-    public static g* InitWideString(g* target, ushort* source)
+    public static WideString* InitWideString(WideString* target, ushort* source)
     {
         // Size is in bytes, two per ushort, terminator included: a 2-character source needs (2 +
         // 1) * 2 = 6 bytes.
@@ -78,15 +78,14 @@ unsafe class Module
         return target;
     }
 
-    public static void FreeWideString(g* text)
+    public static void FreeWideString(WideString* text)
     {
         delete(*(void**)text);
     }
 
-    public static int NarrowLength(h* text)
+    public static int NarrowLength(NarrowString* text)
     {
-        var length = NarrowLength(*(sbyte**)text);
-        return length;
+        return NarrowLength(*(sbyte**)text);
     }
 
     public static int NarrowLength(sbyte* text)
@@ -110,10 +109,9 @@ unsafe class Module
         *dest = *src;
     }
 
-    public static int WideLength(g* text)
+    public static int WideLength(WideString* text)
     {
-        var length = WideLength(*(ushort**)text);
-        return length;
+        return WideLength(*(ushort**)text);
     }
 
     public static int WideLength(ushort* text)
