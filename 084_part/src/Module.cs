@@ -26,7 +26,6 @@ class Module
         AppDomain appDomain = null;
         ObjectHandle oh = null;
         DomainTestClass dtc = null;
-        Exception e = null;
 
         str = "Trace2.log";
 
@@ -72,9 +71,8 @@ class Module
                 Trace.Listeners.Add(new TextWriterTraceListener(str));
             }
         }
-        catch (Exception ex)
+        catch (Exception e)
         {
-            e = ex;
             Console.WriteLine("Exception thrown tracing message in second AppDomain\n{0}", e.GetType().ToString());
             // Returns 0 even on failure, so the exit code does not signal the error.
             return 0;
