@@ -16,12 +16,12 @@ class Calculator5
 
     /// Method to signify the event has occurred
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-    protected void raise_OnCompleted(int i1)
+    protected void raise_OnCompleted(int operand)
     {
         // Without this check, raising with no subscribers would throw a null reference exception.
         if (OnCompleted != null)
         {
-            OnCompleted(i1);
+            OnCompleted(operand);
         }
     }
 }
